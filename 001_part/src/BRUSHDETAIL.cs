@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public enum BRUSHDETAIL
+{
+	Perfect,
+	High,
+	Medium,
+	Low
+}

@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public enum MANIPULATORTYPE
+{
+	None,
+	Attractor,
+	AttractorGravitational,
+	Repellent,
+	Property,
+	Combined
+}

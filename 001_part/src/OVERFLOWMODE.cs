@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public enum OVERFLOWMODE
+{
+	SourceTransform,
+	ParticleSystemTransform,
+	World,
+	SourcePoint
+}

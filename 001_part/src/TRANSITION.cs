@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public enum TRANSITION
+{
+	None,
+	Lerp,
+	Fade,
+	Fade2
+}
