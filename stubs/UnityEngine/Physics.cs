@@ -1,0 +1,195 @@
+// Stand-in for the Unity engine: colliders as axis-aligned boxes in world space, rigidbodies moved by
+// their velocity, raycasts and trigger messages, and the camera's screen maths.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public Rigidbody attachedRigidbody
+		{
+			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
+		}
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		protected Bounds Box(Vector3 center, Vector3 size)
+		{
+			Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+			for (int i = 0; i < 8; i++)
+				b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
+			return b;
+		}
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero, size = Vector3.one;
+		public override Bounds bounds { get { return Box(center, size); } }
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		public override Bounds bounds
+		{
+			get
+			{
+				Vector3 s = transform.lossyScale;
+				float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+				return new Bounds(transform.TransformPoint(center), Vector3.one * r * 2f);
+			}
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public bool isKinematic, useGravity;
+		public float mass = 1f, drag, angularDrag = 0.05f;
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+		public void AddForce(Vector3 f, ForceMode mode)
+		{
+			if (mode == ForceMode.Force) velocity += f / mass * Time.deltaTime;
+			else if (mode == ForceMode.Acceleration) velocity += f * Time.deltaTime;
+			else if (mode == ForceMode.Impulse) velocity += f / mass;
+			else velocity += f;
+		}
+		public void WakeUp() { }
+		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+	}
+
+	public static class Physics
+	{
+		public const int DefaultRaycastLayers = ~4;
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+
+		static IEnumerable<Collider> Colliders()
+		{
+			foreach (GameObject go in Host.Objects())
+				if (go.activeInHierarchy)
+					foreach (Collider c in go.GetComponents<Collider>()) if (c.enabled) yield return c;
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, float maxDistance) { RaycastHit hit; return Raycast(ray, out hit, maxDistance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit, maxDistance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(new Ray(origin, direction), out hit, maxDistance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask); }
+
+		/// <summary>The nearest hit against enabled colliders of active objects in the layer mask.</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
+		{
+			hit = new RaycastHit { distance = float.MaxValue };
+			foreach (Collider c in Colliders())
+			{
+				float d;
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				Bounds b = c.bounds;
+				if (!b.IntersectRay(ray, out d) || d > maxDistance || d >= hit.distance) continue;
+				Vector3 p = ray.GetPoint(d), n = -ray.direction;
+				for (int i = 0; i < 3 && d > 0; i++)
+				{
+					if (Mathf.Abs(p[i] - b.min[i]) < 1e-4f) { n = Vector3.zero; n[i] = -1; break; }
+					if (Mathf.Abs(p[i] - b.max[i]) < 1e-4f) { n = Vector3.zero; n[i] = 1; break; }
+				}
+				hit = new RaycastHit { point = p, normal = n, distance = d, collider = c };
+			}
+			return hit.collider != null;
+		}
+
+		internal static void Reset() { touching.Clear(); }
+
+		// Moves the bodies, then sends OnTriggerEnter/OnTriggerExit for pairs that begin or end to overlap.
+		internal static void Step()
+		{
+			float dt = Time.deltaTime;
+			foreach (GameObject go in Host.Objects())
+			{
+				Rigidbody rb = go.GetComponent<Rigidbody>();
+				if (rb == null || rb.isKinematic || !go.activeInHierarchy) continue;
+				if (rb.useGravity) rb.velocity += gravity * dt;
+				go.transform.position += rb.velocity * dt;
+				if (rb.angularVelocity != Vector3.zero)
+					go.transform.rotation = Quaternion.AngleAxis(rb.angularVelocity.magnitude * dt * Mathf.Rad2Deg, rb.angularVelocity) * go.transform.rotation;
+			}
+			var list = Colliders().Select(c => new { c, b = c.bounds, rb = c.attachedRigidbody }).ToList();
+			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
+			for (int i = 0; i < list.Count; i++)
+				for (int j = i + 1; j < list.Count; j++)
+				{
+					var a = list[i]; var b = list[j];
+					if (!(a.c.isTrigger || b.c.isTrigger) || a.rb == null && b.rb == null || a.rb == b.rb || !a.b.Intersects(b.b)) continue;
+					Tuple<Collider, Collider> pair = Tuple.Create(a.c, b.c);
+					now.Add(pair);
+					if (!touching.Contains(pair)) Tell(pair, "OnTriggerEnter");
+				}
+			foreach (Tuple<Collider, Collider> pair in touching)
+				if (!now.Contains(pair) && pair.Item1 && pair.Item2) Tell(pair, "OnTriggerExit");
+			touching = now;
+		}
+		static void Tell(Tuple<Collider, Collider> pair, string message)
+		{
+			Tell(pair.Item1, pair.Item2, message);
+			Tell(pair.Item2, pair.Item1, message);
+		}
+		static void Tell(Collider self, Collider other, string message)
+		{
+			if (!self || !other) return;
+			Host.Send(self.gameObject, message, other);
+			Rigidbody rb = self.attachedRigidbody;
+			if (rb != null && rb.gameObject != self.gameObject) Host.Send(rb.gameObject, message, other);
+		}
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public float aspect { get { return (float)Screen.width / Screen.height; } }
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in Host.Objects())
+					if (go.tag == "MainCamera" && go.activeInHierarchy) { Camera c = go.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
+				return null;
+			}
+		}
+		float Tan { get { return Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); } }
+		Vector3 Local(Vector3 screen)
+		{
+			return new Vector3((2f * screen.x / Screen.width - 1f) * Tan * aspect, (2f * screen.y / Screen.height - 1f) * Tan, 1f);
+		}
+		/// <summary>Screen points are pixels from the bottom left, as Input.mousePosition gives them.</summary>
+		public Ray ScreenPointToRay(Vector3 screen) { return new Ray(transform.position, transform.rotation * Local(screen)); }
+		public Vector3 ScreenToWorldPoint(Vector3 screen) { return transform.position + transform.rotation * (Local(screen) * screen.z); }
+		public Vector3 ScreenToViewportPoint(Vector3 screen) { return new Vector3(screen.x / Screen.width, screen.y / Screen.height, screen.z); }
+		public Vector3 WorldToScreenPoint(Vector3 world)
+		{
+			Vector3 l = Quaternion.Inverse(transform.rotation) * (world - transform.position);
+			if (l.z <= 0) return new Vector3(0, 0, l.z);
+			return new Vector3((l.x / (l.z * Tan * aspect) + 1f) * 0.5f * Screen.width, (l.y / (l.z * Tan) + 1f) * 0.5f * Screen.height, l.z);
+		}
+		public Vector3 WorldToViewportPoint(Vector3 world) { return ScreenToViewportPoint(WorldToScreenPoint(world)); }
+	}
+}
