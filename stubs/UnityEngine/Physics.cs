@@ -66,6 +66,13 @@ namespace UnityEngine
 		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
 	}
 
+	/// <summary>Holds its settings; it applies no force.</summary>
+	public class SpringJoint : Component
+	{
+		public Rigidbody connectedBody;
+		public float spring, damper, breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
+	}
+
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
@@ -91,6 +98,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, float maxDistance) { RaycastHit hit; return Raycast(ray, out hit, maxDistance); }
+		public static bool Raycast(Ray ray, float maxDistance, int layerMask) { RaycastHit hit; return Raycast(ray, out hit, maxDistance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit); }
