@@ -48,7 +48,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject go in all) go.destroyed = true;
+			foreach (GameObject go in all) { go.destroyed = true; go.components.ForEach(c => c.destroyed = true); }
 			all.Clear(); doomed.Clear(); scenes.Clear(); sceneOrder.Clear(); Lines.Clear(); Errors.Clear();
 			scene = null; sceneIndex = -1; pendingLoad = null; hovered = pressed = null;
 			Time.Reset(); Input.Reset(); GUI.Reset(); PlayerPrefs.Reload(); Random.InitState(1);

@@ -114,7 +114,8 @@ namespace UnityEngine
 				float d;
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
-				if (!b.IntersectRay(ray, out d) || d > maxDistance || d >= hit.distance) continue;
+				// As in Unity, a ray that starts inside a collider does not hit it.
+				if (b.Contains(ray.origin) || !b.IntersectRay(ray, out d) || d > maxDistance || d >= hit.distance) continue;
 				Vector3 p = ray.GetPoint(d), n = -ray.direction;
 				for (int i = 0; i < 3 && d > 0; i++)
 				{
