@@ -8,6 +8,8 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("title", Title);
+		Host.RegisterScene("controller_type", ControllerType);
+		Host.RegisterScene("main1", Main1);
 	}
 
 	/// <summary>A named object holding the given components, under an optional parent.</summary>
