@@ -8,6 +8,10 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("title", Title);
+		Host.RegisterScene("features", FeaturesScene);
+		Host.RegisterScene("paint", PaintScene);
+		Host.RegisterScene("thunder", ThunderScene);
+		Host.RegisterScene("mesh", MeshScene);
 		Host.RegisterScene("controller_type", ControllerType);
 		Host.RegisterScene("main1", Main1);
 	}
