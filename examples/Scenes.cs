@@ -8,12 +8,12 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("title", Title);
+		Host.RegisterScene("controller_type", ControllerType);
+		Host.RegisterScene("main1", Main1);
 		Host.RegisterScene("features", FeaturesScene);
 		Host.RegisterScene("paint", PaintScene);
 		Host.RegisterScene("thunder", ThunderScene);
 		Host.RegisterScene("mesh", MeshScene);
-		Host.RegisterScene("controller_type", ControllerType);
-		Host.RegisterScene("main1", Main1);
 	}
 
 	/// <summary>A named object holding the given components, under an optional parent.</summary>
