@@ -39,7 +39,7 @@ public static partial class Scenes
 	/// <summary>A trigger across the whole tube; passing points are kept out of raycasts (layer 2).</summary>
 	static GameObject Gate(string name, string tag, Transform parent, Vector3 at)
 	{
-		GameObject go = Box(Make(name, parent), tag, Vector3.zero, new Vector3(30, 30, 4));
+		GameObject go = Box(Make(name, parent), tag, Vector3.zero, new Vector3(40, 40, 4));
 		go.transform.localPosition = at;
 		if (tag == "Add_Point") go.layer = 2;
 		return go;
@@ -151,7 +151,9 @@ public static partial class Scenes
 		foreach (string side in new[] { "L", "R" })
 		{
 			Shape("Fire_" + side, playerGo.transform, ship + new Vector3(side == "L" ? -1 : 1, 0, -1));
-			Make("Jet_Eff_" + side, playerGo.transform, typeof(ParticleSystem)).transform.localPosition = ship + new Vector3(side == "L" ? -1 : 1, 0, -1);
+			GameObject jet = Make("Jet_Eff_" + side, playerGo.transform, typeof(ParticleSystem));
+			jet.transform.localPosition = ship + new Vector3(side == "L" ? -1 : 1, 0, -1);
+			jet.GetComponent<ParticleSystem>().Emit(5);
 		}
 		player.star_camera = starCam;
 		player.explosion_prefab = Host.MakePrefab(Shape("Explosion", null, Vector3.zero));

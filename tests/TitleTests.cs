@@ -49,6 +49,7 @@ public class TitleTests
 		Assert.Equal(1, Scene.Count("ads: video ad shown"));
 		Assert.Equal(1, Scene.Count("Finished"));
 		Scene.Run("click 500 950");
-		Assert.Equal(1, Scene.Count("Level 'controller_type' (-1) couldn't be loaded"));
+		Assert.Equal("controller_type", Application.loadedLevelName);
+		Scene.NoErrors();
 	}
 }

@@ -50,19 +50,21 @@ namespace UnityEngine
 		static bool clickUsed;
 
 		internal static void Reset() { skin = new GUISkin(); changed = false; enabled = true; color = Color.white; drawn = new List<string>(); drawing = new List<string>(); }
-		internal static void BeginFrame() { drawn = drawing; drawing = new List<string>(); clickUsed = false; GUILayout.Begin(); }
+		internal static void BeginFrame() { drawn = drawing = new List<string>(); clickUsed = false; GUILayout.Begin(); }
 		internal static void BeginCall() { changed = false; GUILayout.Begin(); }
 
 		internal static string Name(object content)
 		{
 			if (content is GUIContent) content = ((GUIContent)content).text ?? (object)((GUIContent)content).image;
 			Object o = content as Object;
-			return o != null ? "[" + o.name + "]" : "\"" + content + "\"";
+			return o != null ? "[" + o.name + "]" : "\"" + (content + "").Replace("\n", "\\n") + "\"";
 		}
 		/// <summary>Records a control; true when this frame's click falls inside it.</summary>
 		internal static bool Control(string kind, object content, Rect r, string value = null)
 		{
 			drawing.Add(kind + " " + Name(content) + " " + r + (value == null ? "" : " = " + value));
+			// Labels, boxes and textures only draw: a click goes through them to the controls.
+			if (kind == "Label" || kind == "Box" || kind == "Texture") return false;
 			if (!enabled || clickUsed || !Input.GetMouseButtonDown(0)) return false;
 			Vector3 m = Input.mousePosition;
 			if (!r.Contains(new Vector2(m.x, Screen.height - m.y))) return false;
