@@ -197,7 +197,7 @@ public static partial class Scenes
 		Make("Procedural Mesh", null, typeof(PlaygroundExampleProceduralMesh));
 		Texture2D stripes = Tex("Stripes", 8, 8, (x, y) => y % 2 == 0 ? Color.red : Color.white);
 		Texture2D checker = Tex("Checker", 8, 8, (x, y) => (x + y) % 2 == 0 ? Color.blue : Color.yellow);
-		PlaygroundParticles particles = MeshParticles.CreateMeshParticles(new[] { Sphere("Sphere", 12, 1.5f), Torus("Torus", 12, 1.5f, 0.5f) }, new[] { stripes, checker }, null,
+		PlaygroundParticles particles = MeshParticles.CreateMeshParticles(new[] { Sphere("Sphere", 12, 1.5f), Torus("Torus", 10, 1.5f, 0.5f) }, new[] { stripes, checker }, null,
 			"Mesh Particles", Vector3.zero, Quaternion.identity, 1, new[] { Vector3.zero, Vector3.zero }, new Material("Particles"));
 		MeshParticles.Add(particles, Field("Plane", 12, 3), 1, Vector3.zero, "Plane", null);
 		MeshParticles.Add(particles, Sphere("Small Sphere", 6, 1), checker, 1, Vector3.zero, "Small Sphere", null);
