@@ -329,4 +329,195 @@ public class GameTests
 		Assert.False(Scene.Find<Skybox>("Main Camera").enabled);
 		Scene.NoErrors();
 	}
+
+	[Fact]
+	public void ScoreTiersSpeedEveryPathStepTheMusicAndRequestSkiesAndTheBonus()
+	{
+		Main1();
+		string[] paths = { "Bonus", "Default", "Center1", "Center3", "Center4", "Center5", "Center7", "Left1", "Left2", "Right1", "Right2", "Under1", "Under2", "Up1", "Up2" };
+		object[][] tiers = { new object[] { 500f, 70f, "main_bgm1" }, new object[] { 1000f, 100f, "main_bgm2" }, new object[] { 3000f, 130f, "main_bgm2" }, new object[] { 5000f, 160f, "main_bgm3" }, new object[] { 10000f, 200f, "main_bgm4" } };
+		foreach (object[] tier in tiers)
+		{
+			Player.score_point = (float)tier[0];
+			Scene.Run("frames 1");
+			Assert.All(paths, n => Assert.Equal((float)tier[1], Scene.Find<CameraPathAnimator>("Path_" + n).pathSpeed));
+			Assert.Contains("audio: GameController plays " + tier[2], Screen());
+			Assert.Equal((float)tier[0] >= 5000, Course.bg_change2_on);
+		}
+		Assert.True(Course.bg_change3_on);
+		Assert.True(Course.bonus_stage_on);
+		Course.bonus_stage_on = false;
+		Player.score_point = 50000;
+		Scene.Run("frames 1");
+		Assert.True(Course.bonus_stage_on);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ComboMultiplierRisesWithTheCountAndAHitResetsIt()
+	{
+		Main1();
+		float[] steps = { 1f, 1.2f, 1.2f, 1.2f, 1.3f, 1.3f, 1.3f, 1.3f, 1.3f, 1.5f };
+		for (int n = 1; n <= 50; n++)
+		{
+			float before = Player.score_point;
+			Player.SendMessage("trap_clear");
+			float bonus = n <= 10 ? steps[n - 1] : n < 20 ? 1.5f : n < 30 ? 2f : n < 50 ? 2.5f : 3f;
+			Assert.Equal(100 * bonus, Player.score_point - before, 2);
+		}
+		Scene.Run("frames 1");
+		Assert.Equal(50f, Player.max_combo_cnt);
+		Assert.Contains("text: Text_Combo2 \"x 3\"", Screen());
+		Player.coin_point = 5;
+		Player.SendMessage("trap_failed");
+		float last = Player.score_point;
+		Player.SendMessage("trap_clear");
+		Assert.Equal(100f, Player.score_point - last, 2);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void CoinsStopAtZeroInvincibilityShieldsAndAHitWithNoneLeftEndsTheRun()
+	{
+		Main1();
+		Collider gold = Course.st_prefab_center5.transform.FindChild("Center5_Trap1").GetComponent<Collider>();
+		Collider stone = Course.st_prefab_default2.transform.FindChild("Wall_Stone_P1").GetChild(0).GetComponent<Collider>();
+		Player.transform.localRotation = Quaternion.Euler(0, 0, 180);
+		FlyTo(240);
+		Player.coin_point = 2;
+		Player.SendMessage("OnTriggerEnter", gold);
+		Assert.Equal(0, Player.coin_point);
+		Player.SendMessage("OnTriggerEnter", stone);
+		Assert.True(Player.player_collider.activeSelf);
+		Scene.Run("frames 122");
+		Assert.False(Player.muteki_on);
+		Assert.Equal(0, Player.coin_point);
+		Player.SendMessage("OnTriggerEnter", stone);
+		Assert.False(Player.player_collider.activeSelf);
+		Assert.Contains("audio: Target plays se_2", Screen());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ARollThatRepeatsTheFlownPieceLaysTheRestPieceAndLaunchesASaucer()
+	{
+		Main1();
+		Course.pre_change = 4;
+		NextRoll(4);
+		Course.SendMessage("st_make_from_path_center1");
+		Assert.Equal(100, Course.st_change);
+		Assert.False(Course.st_prefab_center5.activeSelf);
+		Assert.True(Course.st_prefab_default2.activeSelf);
+		Assert.Equal(new Vector3(0, 0, 600), Course.st_prefab_default2.transform.position);
+		Assert.True(Scene.Find<UFO_Move>("UFO_Controll").ufo_pop.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void ABonusRequestReplacesOneRollAndABonusAfterTheBonusRests()
+	{
+		Main1();
+		Course.SendMessage("bonus_stage");
+		Course.SendMessage("st_make_from_path_default");
+		Assert.Equal(777, Course.st_change);
+		Assert.False(Course.bonus_stage_on);
+		Assert.True(Course.st_prefab_bonus.activeSelf);
+		Course.pre_change = 777;
+		Course.SendMessage("bonus_stage");
+		Course.SendMessage("st_make_from_path_bonus");
+		Assert.Equal(100, Course.st_change);
+		Assert.Equal(new Vector3(0, 0, 3300), Course.st_prefab_default2.transform.position);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void SkyChangesWaitForPieces0_5_7_9_12AndTakeTurns()
+	{
+		Main1();
+		Course.SendMessage("bg_change3");
+		Course.SendMessage("bg_change2");
+		foreach (int piece in new[] { 1, 2, 3, 4, 6, 8, 10, 11, 13, 14, 15, 16, 17, 18, 100, 777 })
+		{
+			Course.pre_change = piece;
+			Scene.Run("frames 1");
+		}
+		Assert.Contains("skybox: sky_1", Screen());
+		Course.pre_change = 9;
+		Scene.Run("frames 1");
+		Assert.Contains("skybox: sky_2", Screen());
+		Course.pre_change = 3;
+		Scene.Run("frames 1");
+		Assert.Contains("skybox: sky_2", Screen());
+		Course.pre_change = 12;
+		Scene.Run("frames 1");
+		Assert.Contains("skybox: sky_3", Screen());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void SaucerChoiceWidensWithTheScoreAndEachFliesOutAndResets()
+	{
+		Main1();
+		UFO_Move saucers = Scene.Find<UFO_Move>("UFO_Controll");
+		int[][] ranges = { new[] { 0, 3 }, new[] { 4999, 3 }, new[] { 5000, 5 }, new[] { 10000, 7 }, new[] { 30000, 9 }, new[] { 50000, 10 } };
+		foreach (int[] range in ranges)
+		{
+			Player.score_point = range[0];
+			bool[] seen = new bool[10];
+			for (int i = 0; i < 100; i++) { saucers.SendMessage("UFO_Trigger"); seen[saucers.ufo_select] = true; }
+			Assert.Equal(range[1], seen.Count(b => b));
+			Assert.True(seen[range[1] - 1]);
+		}
+		Scene.Run("frames 320");
+		for (int i = 1; i <= 10; i++)
+		{
+			Transform ufo = saucers.transform.FindChild("UFO_" + i.ToString("00"));
+			Assert.False(ufo.gameObject.activeSelf);
+			Assert.Equal(10f, ufo.localPosition.x);
+		}
+		Assert.False(saucers.ufo_pop.activeSelf);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void BestsAreKeptPerSchemeAndOnlyRaised()
+	{
+		Main1(2, "Best_Score_Sensor=900\nBest_Combo_Sensor=12\nBest_Score_Swipe=5000\n");
+		Player.score_point = 800;
+		Player.max_combo_cnt = 15;
+		Scene.Find<Touch_Ray>("UFO_Controll").ufo_05_get = true;
+		Object.Instantiate(Player.result);
+		Scene.Run("frames 2", "screen");
+		Assert.Equal(900f, PlayerPrefs.GetFloat("Best_Score_Sensor"));
+		Assert.Equal(15f, PlayerPrefs.GetFloat("Best_Combo_Sensor"));
+		Assert.Equal(5000f, PlayerPrefs.GetFloat("Best_Score_Swipe"));
+		Assert.Equal(777, PlayerPrefs.GetInt("Best_UFO_05_Sensor"));
+		Assert.False(PlayerPrefs.HasKey("Best_UFO_05_Swipe"));
+		Assert.Contains("Label \"SensorControls Result\"", Host.Lines.Last());
+		Assert.Contains("Label \"Best Score : 000900\"", Host.Lines.Last());
+		Assert.Contains("Texture [ufo_05] (670, 1276, 72, 72)", Host.Lines.Last());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void TrapsMoveFasterAsTheScoreGrows()
+	{
+		Main1();
+		Course.st_prefab_center3.SetActive(true);
+		Transform center3 = Course.st_prefab_center3.transform;
+		Center3_Trap_On traps = Scene.Find<Center3_Trap_On>("Center3_Trap_On");
+		string[] names = { "Center3_Trap1_center", "Center3_Trap1_left", "Center3_Trap1_right" };
+		float[][] tiers = { new[] { 0f, 1.8f }, new[] { 1000f, 1.3f }, new[] { 3000f, 1f }, new[] { 5000f, 0.8f }, new[] { 10000f, 0.5f } };
+		foreach (float[] tier in tiers)
+		{
+			traps.SendMessage("st_reset_trap_center3");
+			Player.score_point = tier[0];
+			traps.SendMessage("center3_trap1_on");
+			Scene.Run("frames " + (int)(tier[1] * 60 - 3));
+			Assert.Equal(0, names.Count(n => center3.FindChild(n).localPosition.y == (n.EndsWith("center") ? -93 : -55)));
+			Scene.Run("frames 6");
+			Assert.Equal(1, names.Count(n => center3.FindChild(n).localPosition.y == (n.EndsWith("center") ? -93 : -55)));
+		}
+		Scene.NoErrors();
+	}
 }
