@@ -151,9 +151,7 @@ public static partial class Scenes
 		foreach (string side in new[] { "L", "R" })
 		{
 			Shape("Fire_" + side, playerGo.transform, ship + new Vector3(side == "L" ? -1 : 1, 0, -1));
-			GameObject jet = Make("Jet_Eff_" + side, playerGo.transform, typeof(ParticleSystem));
-			jet.transform.localPosition = ship + new Vector3(side == "L" ? -1 : 1, 0, -1);
-			jet.GetComponent<ParticleSystem>().Emit(5);
+			Make("Jet_Eff_" + side, playerGo.transform, typeof(ParticleSystem)).transform.localPosition = ship + new Vector3(side == "L" ? -1 : 1, 0, -1);
 		}
 		player.star_camera = starCam;
 		player.explosion_prefab = Host.MakePrefab(Shape("Explosion", null, Vector3.zero));
