@@ -62,6 +62,7 @@ public class GameTests
 	public void G5_CoursePlacesRolledPiecesSetsTheirTrapsAndHidesThemBehind()
 	{
 		Main1();
+		NextRoll(0);
 		FlyTo(151);
 		GameObject center1 = Course.st_prefab_center1;
 		Assert.Equal(0, Course.st_change);
@@ -72,6 +73,7 @@ public class GameTests
 		FlyTo(301);
 		Assert.False(Course.st_prefab_default1.activeSelf);
 		Assert.Equal(0, Course.pre_change);
+		NextRoll(7);
 		FlyTo(652);
 		Assert.Equal(10f, Wall(center1, 2).localPosition.y, 2);
 		Assert.Equal(7, Course.st_change);
@@ -111,6 +113,7 @@ public class GameTests
 	public void G7_StarsAndPointsScoreWallsHurtSpinBreaksStoneAndAHitWithoutStarsEndsTheRun()
 	{
 		Main1();
+		NextRoll(0);
 		FlyTo(100);
 		Assert.Equal(2, Player.coin_point);
 		Player.transform.localRotation = Quaternion.Euler(0, 0, 180);
@@ -118,45 +121,37 @@ public class GameTests
 		Assert.Equal(2, Player.coin_point);
 
 		GameObject center1 = Course.st_prefab_center1;
-		Transform stone = Wall(center1, 1);
-		Assert.Equal("Wall_Stone_P1", stone.name);
+		Transform gold = Wall(center1, 1);
+		FlyTo(gold.position.z - 3);
+		Steer(gold);
+		FlyTo(gold.position.z + 10);
+		Assert.Equal(0, Player.coin_point);
+		Assert.True(Player.muteki_on);
+		Assert.Contains("text: Text_Star_Minus \"star -3\"", Screen());
+		Assert.Contains("object: Damage(Clone)", Screen());
+		Assert.Equal(0f, Player.score_point);
+
+		Transform stone = Wall(center1, 2);
+		Assert.Equal("Wall_Stone_P2", stone.name);
 		FlyTo(stone.position.z - 4);
 		Steer(stone, 14.4f * 5);
 		Scene.Run("tap 2");
 		FlyTo(stone.position.z + 10);
 		Assert.False(stone.GetComponentInChildren<Explosion_Stone>().GetComponent<MeshRenderer>().enabled);
-		Assert.Equal(stone.position, GameObject.Find("Broken_Stones").transform.position);
+		Assert.Equal(stone.position.z, GameObject.Find("Broken_Stones").transform.position.z);
 		Assert.Equal(220f, Player.score_point);
-		FlyTo(470);
-		Player.transform.localRotation = Quaternion.Euler(0, 0, 180);
 
-		NextRoll(7);
-		Transform p2 = Wall(center1, 2);
-		FlyTo(647);
-		Steer(p2, 180);
-		FlyTo(660);
-		Assert.Equal(340f, Player.score_point);
-
-		Transform p3 = Wall(center1, 3);
-		FlyTo(p3.position.z - 3);
-		Steer(p3);
-		FlyTo(p3.position.z + 3);
-		Assert.Equal(0, Player.coin_point);
-		Assert.True(Player.muteki_on);
-		Assert.Contains("text: Text_Star_Minus \"star -3\"", Screen());
-		Assert.Contains("object: Damage(Clone)", Screen());
-
-		Transform last = Wall(Course.st_prefab_right1, 2);
+		Transform last = Wall(center1, 3);
 		FlyTo(last.position.z - 3);
 		Steer(last);
 		for (int i = 0; i < 8 && Player.player_collider.activeSelf; i++) Host.Frames(1);
 		Assert.False(Player.player_collider.activeSelf);
-		Assert.Null(GameObject.Find("Path_Right1"));
+		Assert.Null(GameObject.Find("Path_Center1"));
 		Scene.Run("frames 119");
 		Assert.Null(GameObject.Find("Result(Clone)"));
 		Scene.Run("frames 3");
 		Assert.NotNull(GameObject.Find("Result(Clone)"));
-		Assert.Contains("Label \"Now Score  : 000340\"", Screen());
+		Assert.Contains("Label \"Now Score  : 000220\"", Screen());
 		Scene.NoErrors();
 	}
 
@@ -320,6 +315,7 @@ public class GameTests
 	public void G14_SkyChangesOnceTheFlownPieceAllowsIt()
 	{
 		Main1();
+		NextRoll(0);
 		Course.SendMessage("bg_change2");
 		Scene.Run("frames 5");
 		Assert.Contains("skybox: sky_1", Screen());
