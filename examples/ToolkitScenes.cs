@@ -79,7 +79,7 @@ public static partial class Scenes
 	{
 		GameObject rig = Make("Features", null, typeof(PlaygroundExampleFeatures));
 		PlaygroundExampleFeatures f = rig.GetComponent<PlaygroundExampleFeatures>();
-		RigCamera(rig, new Vector3(0, 4, -14), new Vector3(0, 2, 0));
+		RigCamera(rig, new Vector3(0, 4, -14), Vector3.zero);
 		f.worldObjectCreationPosition = Make("World Object Spawn", null).transform;
 		f.worldObjectCreationPosition.position = new Vector3(0, 3, -2);
 		Mesh[] shapes = { Sphere("Sphere", 10, 1), Torus("Torus", 12, 1, 0.4f), Field("Tile", 6, 2) };

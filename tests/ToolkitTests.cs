@@ -273,4 +273,325 @@ public class ToolkitTests
 		Assert.All(Shown(First), q => Assert.Equal(1.5f, q.position.magnitude, 1));
 		Scene.NoErrors();
 	}
+
+	// ---- the first commit's classes ----
+
+	[Fact]
+	public void ParticleStateBuildsFromImagesMeshesTexturesAndDepthMapsAndClones()
+	{
+		Line(1, 1);
+		Texture2D image = Scenes.Tex("image", 3, 2, (x, y) => x == 1 && y == 0 ? Color.clear : new Color(x / 2f, y, 0));
+		ParticleState s = new ParticleState();
+		s.ConstructParticles(image, 2, Vector3.zero, "image", null);
+		Assert.Equal(5, s.positionLength);
+		Assert.Equal(new Vector3(4, 0, 0), s.GetPosition(1));
+		Assert.Equal(new Color32(255, 0, 0, 255).ToString(), s.GetColor(1).ToString());
+		Playground.reference.buildZeroAlphaPixels = true;
+		s.stateDepthmap = Scenes.Tex("depth", 6, 1, (x, y) => Color.white * (x / 5f));
+		s.stateDepthmapStrength = 5;
+		s.Initialize();
+		Assert.Equal(6, s.positionLength);
+		Assert.Equal(new Vector3(2, 0, -2), s.GetPosition(1));
+
+		Mesh mesh = Scenes.Field("mesh", 1, 2);
+		ParticleState m = new ParticleState();
+		m.ConstructParticles(mesh, 1, Vector3.zero, "mesh", null);
+		Assert.Equal(mesh.vertices[3], m.GetPosition(3));
+		Assert.Equal(new Color32(0, 0, 0, 0).ToString(), m.GetColor(3).ToString());
+		m.ConstructParticles(mesh, Scenes.Tex("green", 2, 2, (x, y) => Color.green), 1, Vector3.zero, "textured", null);
+		Assert.Equal(new Color32(0, 255, 0, 255).ToString(), m.GetColor(3).ToString());
+		ParticleState copy = m.Clone();
+		m.SetPosition(0, Vector3.one);
+		Assert.Equal(Vector3.one, m.GetPosition(0));
+		Assert.Equal(mesh.vertices[0], copy.GetPosition(0));
+		Assert.Equal("textured", copy.stateName);
+	}
+
+	[Fact]
+	public void PaintObjectPaintsAlongRaysFollowsParentsErasesClearsAndClones()
+	{
+		Line(1, 1);
+		GameObject wall = new GameObject("Wall", typeof(BoxCollider));
+		wall.transform.position = new Vector3(0, 0, 5);
+		PaintObject paint = new PaintObject();
+		paint.Initialize();
+		paint.brush.SetTexture(Scenes.Tex("brush", 2, 1, (x, y) => Color.green));
+		Ray ray = new Ray(Vector3.zero, Vector3.forward);
+		Assert.True(paint.Paint(ray, Color.red));
+		Assert.Equal(new Vector3(0, 0, 4.5f), paint.lastPaintPosition);
+		paint.brush.distance = 4;
+		Assert.False(paint.Paint(ray, Color.red));
+		paint.brush.distance = 10;
+		paint.layerMask = 1 << 5;
+		Assert.False(paint.Paint(ray, Color.red));
+		wall.transform.position += Vector3.right;
+		paint.Update();
+		Assert.Equal(new Vector3(1, 0, 4.5f), paint.GetPosition(0));
+		Assert.Equal(Vector3.back, paint.GetNormal(0));
+
+		PaintObject copy = paint.Clone();
+		Assert.NotSame(paint.brush, copy.brush);
+		Assert.Equal(2, copy.brush.colorLength);
+		paint.Paint(new Vector3(5, 0, 0), Vector3.up, null, Color.blue);
+		Assert.Single(copy.paintPositions);
+		Assert.False(paint.Erase(Vector3.zero, 0.5f));
+		Assert.True(paint.Erase(new Vector3(1, 0, 4.5f), 0.5f));
+		Assert.Equal(1, paint.positionLength);
+		Assert.Equal(new Vector3(5, 0, 0), paint.GetPosition(0));
+		paint.ClearPaint();
+		Assert.Equal(0, paint.positionLength);
+	}
+
+	[Fact]
+	public void ProjectionCastsPixelsOntoSurfacesAndSendsMissesToTheInitialTarget()
+	{
+		Line(1, 1);
+		GameObject wall = new GameObject("Wall", typeof(BoxCollider));
+		wall.transform.position = new Vector3(0, 0, 5);
+		ParticleProjection projection = new ParticleProjection
+		{
+			projectionTexture = Scenes.Tex("p", 2, 2, (x, y) => x == 1 && y == 1 ? Color.clear : new Color(x, y, 1)),
+			projectionTransform = new GameObject("Projector").transform,
+			projectionScale = 1, surfaceOffset = 0.1f, liveUpdate = false,
+		};
+		projection.Initialize();
+		Assert.Equal(3, projection.positionLength);
+		Assert.Equal(new Vector3(0, 0, 4.4f), projection.GetPosition(0));
+		Assert.Equal(Vector3.back, projection.GetNormal(0));
+		Assert.Same(wall.transform, projection.GetParent(0));
+		Assert.Equal(Playground.initialTargetPosition, projection.GetPosition(1));
+		Assert.Null(projection.GetParent(2));
+		Assert.Equal(new Color32(255, 0, 255, 255).ToString(), projection.GetColor(1).ToString());
+	}
+
+	[Fact]
+	public void ManipulatorsContainCloneAndPullOrPushParticlesOnTheirLayers()
+	{
+		ManipulatorObject m = new ManipulatorObject { size = 2, property = new ManipulatorProperty() };
+		Assert.True(m.Contains(new Vector3(1, 1, 0), Vector3.zero));
+		Assert.False(m.Contains(new Vector3(2, 1, 0), Vector3.zero));
+		m.inverseBounds = true;
+		Assert.True(m.Contains(new Vector3(2, 1, 0), Vector3.zero));
+		m.shape = MANIPULATORSHAPE.Box;
+		m.bounds = new Bounds(Vector3.zero, new Vector3(4, 1, 1));
+		Assert.False(m.Contains(new Vector3(11.9f, 0, 0), new Vector3(10, 0, 0)));
+		m.inverseBounds = false;
+		Assert.True(m.Contains(new Vector3(11.9f, 0, 0), new Vector3(10, 0, 0)));
+		Assert.False(m.Contains(new Vector3(10, 0.6f, 0), new Vector3(10, 0, 0)));
+		m.properties.Add(new ManipulatorProperty { strength = 3 });
+		ManipulatorObject copy = m.Clone();
+		copy.properties[0].strength = 4;
+		copy.property.size = 9;
+		Assert.Equal(3, m.properties[0].strength);
+		Assert.Equal(1, m.property.size);
+		Assert.Equal(m.bounds.size, copy.bounds.size);
+
+		// One particle at the origin, a manipulator of strength 6 two units to its right: its velocity after a frame
+		Func<MANIPULATORTYPE, int, float, bool, float> pull = (type, mask, size, enabled) =>
+		{
+			PlaygroundParticles p = Line(1, 1);
+			Transform t = new GameObject("Manipulator").transform;
+			t.position = new Vector3(2, 0, 0);
+			Playground.ManipulatorObject(type, mask, t, size, 6).enabled = enabled;
+			Host.Frames(1);
+			return Shown(p)[0].velocity.x;
+		};
+		Assert.Equal(0.1f, pull(MANIPULATORTYPE.Attractor, 1, 5, true), 4);
+		Assert.Equal(-0.1f, pull(MANIPULATORTYPE.Repellent, 1, 5, true), 4);
+		Assert.Equal(0.025f, pull(MANIPULATORTYPE.AttractorGravitational, 1, 5, true), 4);
+		Assert.Equal(0, pull(MANIPULATORTYPE.Attractor, 1 << 3, 5, true));
+		Assert.Equal(0, pull(MANIPULATORTYPE.Attractor, 1, 1, true));
+		Assert.Equal(0, pull(MANIPULATORTYPE.Attractor, 1, 5, false));
+	}
+
+	// ---- the simulation's rules ----
+
+	[Fact]
+	public void ParticlesAreBornAtTheirSourceFallAndAreBornAgainAfterTheirLifetime()
+	{
+		PlaygroundParticles p = Line(4, 4);
+		Playground.SetLifetime(p, 1);
+		p.gravity = new Vector3(0, -6, 0);
+		Host.Frames(30);
+		ParticleSystem.Particle[] a = Shown(p);
+		Assert.Equal(4, a.Length);
+		for (int i = 0; i < 4; i++)
+		{
+			Assert.Equal(i, a[i].position.x, 4);
+			Assert.Equal(-0.775f, a[i].position.y, 3);
+			Assert.Equal(new Color32(255, 0, 0, 255).ToString(), a[i].color.ToString());
+		}
+		Host.Frames(32);
+		Assert.All(Shown(p), q => Assert.InRange(q.position.y, -0.05f, 0));
+	}
+
+	[Fact]
+	public void SortingSetsTheTimeUntilEachParticleIsBornAgain()
+	{
+		PlaygroundParticles p = Line(4, 4);
+		Func<SORTING, float[]> offsets = sorting =>
+		{
+			p.sorting = sorting;
+			Playground.SetLifetime(p, 4);
+			return p.playgroundCache.lifetimeOffset.Select(o => (float)Math.Round(o, 3)).ToArray();
+		};
+		Assert.Equal(new float[] { 0, 0, 0, 0 }, offsets(SORTING.Burst));
+		Assert.Equal(new float[] { 3, 2, 1, 0 }, offsets(SORTING.Reversed));
+		Assert.Equal(new float[] { 0, 1, 2, 3 }, offsets(SORTING.ScrambledLinear).OrderBy(o => o));
+		Assert.All(offsets(SORTING.Scrambled), o => Assert.InRange(o, 0, 4));
+		p.nearestNeighborOrigin = 3;
+		Assert.Equal(new float[] { 4, 2.667f, 1.333f, 0 }, offsets(SORTING.NearestNeighbor));
+		Assert.Equal(new float[] { 0, 1.333f, 2.667f, 4 }, offsets(SORTING.NearestNeighborReversed));
+		Assert.Equal(new float[] { 0, 1, 2, 3 }, offsets(SORTING.Linear));
+		Host.Frames(1);
+		Assert.Equal(new[] { 4, 0.983f, 1.983f, 2.983f }, Shown(p).Select(q => (float)Math.Round(q.lifetime, 3)));
+	}
+
+	[Fact]
+	public void ParticlesBeyondTheSourcePointsRepeatThemShiftedByTheOverflowOffset()
+	{
+		PlaygroundParticles p = Line(2, 2);
+		p.overflowOffset = new Vector3(0, 1, 0);
+		Playground.SetParticleCount(p, 6);
+		Vector3[] expected = { new Vector3(0, 0, 0), new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(1, 1, 0), new Vector3(0, 2, 0), new Vector3(1, 2, 0) };
+		Assert.Equal(expected, Shown(p).Select(q => q.position));
+	}
+
+	[Fact]
+	public void ChangingStateMovesTheParticlesAsTheTransitionSays()
+	{
+		// From a red point at the origin to a blue one at (0, 2, 0) over a second
+		Func<TRANSITION, int, ParticleSystem.Particle> after = (transition, frames) =>
+		{
+			PlaygroundParticles p = Line(1, 1);
+			Playground.Add(p, Scenes.Tex("up", 2, 3, (x, y) => x == 0 && y == 2 ? Color.blue : Color.clear), 1, Vector3.zero, "up");
+			p.transition = transition;
+			Host.Frames(1);
+			p.activeState = 1;
+			Host.Frames(frames);
+			return Shown(p)[0];
+		};
+		ParticleSystem.Particle q = after(TRANSITION.None, 1);
+		Assert.Equal(new Vector3(0, 2, 0), q.position);
+		Assert.Equal(new Color32(0, 0, 255, 255).ToString(), q.color.ToString());
+		q = after(TRANSITION.Lerp, 31);
+		Assert.Equal(1, q.position.y, 3);
+		Assert.InRange(q.color.r, 120, 135);
+		Assert.InRange(q.color.b, 120, 135);
+		q = after(TRANSITION.Fade, 16);
+		Assert.Equal(Vector3.zero, q.position);
+		Assert.Equal(255, q.color.r);
+		Assert.InRange(q.color.a, 120, 135);
+		q = after(TRANSITION.Fade, 46);
+		Assert.Equal(new Vector3(0, 2, 0), q.position);
+		Assert.Equal(255, q.color.b);
+		Assert.InRange(q.color.a, 120, 135);
+	}
+
+	[Fact]
+	public void ParticlesBounceOffColliderPlanesAndStopAtCollidersInTheMask()
+	{
+		// A particle falling from (0, 1, 0) onto the top of a box at y 0: its lowest point and whether it bounced
+		Func<bool, int, Tuple<float, bool>> fall = (plane, mask) =>
+		{
+			PlaygroundParticles p = Line(1, 1);
+			p.particleSystemTransform.position = Vector3.up;
+			p.calculateDeltaMovement = false;
+			p.gravity = new Vector3(0, -30, 0);
+			p.collision = true;
+			p.collisionMask = mask;
+			GameObject ground = new GameObject("Ground", typeof(BoxCollider));
+			ground.layer = 10;
+			ground.GetComponent<BoxCollider>().size = new Vector3(10, 1, 10);
+			ground.GetComponent<BoxCollider>().center = new Vector3(0, -0.5f, 0);
+			if (plane) Playground.AddCollider(p, ground.transform);
+			float lowest = 1;
+			bool bounced = false;
+			for (int i = 0; i < 60; i++)
+			{
+				Host.Frames(1);
+				lowest = Mathf.Min(lowest, Shown(p)[0].position.y);
+				bounced |= Shown(p)[0].velocity.y > 0;
+			}
+			return Tuple.Create(lowest, bounced);
+		};
+		Assert.Equal(Tuple.Create(0f, true), fall(true, 0));
+		Tuple<float, bool> masked = fall(false, 1 << 10);
+		Assert.InRange(masked.Item1, 0, 0.011f);
+		Assert.True(masked.Item2);
+		Assert.True(fall(false, 1 << 3).Item1 < -1);
+	}
+
+	[Fact]
+	public void PaintBeyondTheCapDropsTheOldestUnlessExceedingIsAllowed()
+	{
+		PlaygroundParticles p = Line(1, 1);
+		p.source = SOURCE.Paint;
+		p.particleCount = 0;
+		Playground.reference.paintMaxPositions = 3;
+		for (int i = 0; i < 5; i++) Playground.Paint(p, new Vector3(i, 0, 0), Vector3.up, null, Color.green);
+		Host.Frames(1);
+		Assert.Equal(3, p.particleCount);
+		Assert.Equal(new float[] { 2, 3, 4 }, Shown(p).Select(q => q.position.x));
+		p.paint.exceedMaxStopsPaint = true;
+		Playground.Paint(p, new Vector3(5, 0, 0), Vector3.up, null, Color.green);
+		Host.Frames(1);
+		Assert.Equal(4, Shown(p).Length);
+	}
+
+	[Fact]
+	public void EmitCalculateSourcePinningAndUpdateRateSwitches()
+	{
+		PlaygroundParticles p = Line(2, 2);
+		p.sorting = SORTING.Linear;
+		Playground.SetLifetime(p, 0.5f);
+		p.emit = false;
+		Host.Frames(10);
+		Assert.Single(Shown(p));
+		Host.Frames(30);
+		Assert.Empty(Shown(p));
+
+		p = Line(2, 2);
+		p.gravity = new Vector3(0, -10, 0);
+		p.calculate = false;
+		Host.Frames(30);
+		Assert.All(Shown(p), q => Assert.Equal(0, q.position.y));
+
+		p = Line(2, 2);
+		p.gravity = new Vector3(0, -10, 0);
+		p.onlySourcePositioning = true;
+		Host.Frames(30);
+		p.particleSystemTransform.position = new Vector3(0, 5, 0);
+		Host.Frames(1);
+		Assert.All(Shown(p), q => Assert.Equal(5, q.position.y));
+
+		p = Line(1, 1);
+		p.gravity = new Vector3(0, -6, 0);
+		p.updateRate = 3;
+		Host.Frames(2);
+		Assert.Equal(0, Shown(p)[0].position.y);
+		Host.Frames(1);
+		Assert.Equal(-0.015f, Shown(p)[0].position.y, 4);
+	}
+
+	[Fact]
+	public void SizeAndColourFollowTheLifetimeCurvesWhereTheSourceHasNoColour()
+	{
+		PlaygroundParticles p = Line(1, 1);
+		GameObject shape = new GameObject("Shape", typeof(MeshFilter), typeof(MeshRenderer));
+		shape.GetComponent<MeshFilter>().sharedMesh = Scenes.Field("Shape", 1, 2);
+		Playground.WorldObject(p, shape.transform);
+		p.source = SOURCE.WorldObject;
+		p.sizeMin = p.sizeMax = 2;
+		p.lifetime = 1;
+		Playground.SetParticleCount(p, 4);
+		p.lifetimeSize = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+		p.lifetimeColor = new Gradient();
+		p.lifetimeColor.SetKeys(new[] { new GradientColorKey(Color.white, 0), new GradientColorKey(Color.black, 1) }, new[] { new GradientAlphaKey(1, 0), new GradientAlphaKey(1, 1) });
+		Host.Frames(31);
+		Assert.All(Shown(p), q => { Assert.Equal(1, q.size, 3); Assert.InRange(q.color.g, 125, 130); });
+		p.source = SOURCE.State;
+		Host.Frames(1);
+		Assert.All(Shown(p), q => Assert.Equal(new Color32(255, 0, 0, 255).ToString(), q.color.ToString()));
+	}
 }
