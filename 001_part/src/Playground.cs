@@ -30,14 +30,14 @@ public class Playground : MonoBehaviour
 	{
 		get
 		{
-			if(!instance || !instance.gameObject) instance = new GameObject("Playground").AddComponent<Playground>();
+			if(!instance) instance = new GameObject("Playground").AddComponent<Playground>();
 			return instance;
 		}
 	}
 
 	public virtual void Awake()
 	{
-		if(!instance || !instance.gameObject) instance = this;
+		if(!instance) instance = this;
 	}
 
 	/// <summary>
@@ -97,17 +97,25 @@ public class Playground : MonoBehaviour
 	public static WorldObject WorldObject(PlaygroundParticles particles, Transform worldObjectTransform)
 	{
 		WorldObject worldObject = new WorldObject();
-		worldObject.gameObject = worldObjectTransform.gameObject;
-		worldObject.transform = worldObjectTransform;
-		worldObject.rigidbody = worldObjectTransform.GetComponent<Rigidbody>();
 		worldObject.renderer = worldObjectTransform.GetComponent<Renderer>();
 		worldObject.meshFilter = worldObjectTransform.GetComponent<MeshFilter>();
-		worldObject.mesh = worldObject.meshFilter.sharedMesh;
-		worldObject.vertexPositions = worldObject.mesh.vertices;
-		worldObject.normals = worldObject.mesh.normals;
-		worldObject.cachedId = worldObject.gameObject.GetInstanceID();
+		SetSourceMesh(worldObject, worldObjectTransform, worldObjectTransform, worldObject.meshFilter.sharedMesh);
 		particles.worldObject = worldObject;
 		return worldObject;
+	}
+
+	/// <summary>
+	/// Fills what a world object source and a skinned world object source share.
+	/// </summary>
+	static void SetSourceMesh(WorldObjectBase source, Transform meshTransform, Transform rigidbodyTransform, Mesh mesh)
+	{
+		source.gameObject = meshTransform.gameObject;
+		source.transform = meshTransform;
+		source.rigidbody = rigidbodyTransform.GetComponent<Rigidbody>();
+		source.mesh = mesh;
+		source.vertexPositions = mesh.vertices;
+		source.normals = mesh.normals;
+		source.cachedId = source.gameObject.GetInstanceID();
 	}
 
 	/// <summary>
@@ -117,13 +125,7 @@ public class Playground : MonoBehaviour
 	{
 		SkinnedWorldObject skinnedWorldObject = new SkinnedWorldObject();
 		skinnedWorldObject.renderer = skinnedWorldObjectTransform.GetComponentInChildren<SkinnedMeshRenderer>();
-		skinnedWorldObject.gameObject = skinnedWorldObject.renderer.gameObject;
-		skinnedWorldObject.transform = skinnedWorldObject.renderer.transform;
-		skinnedWorldObject.rigidbody = skinnedWorldObjectTransform.GetComponent<Rigidbody>();
-		skinnedWorldObject.mesh = skinnedWorldObject.renderer.sharedMesh;
-		skinnedWorldObject.vertexPositions = skinnedWorldObject.mesh.vertices;
-		skinnedWorldObject.normals = skinnedWorldObject.mesh.normals;
-		skinnedWorldObject.cachedId = skinnedWorldObject.gameObject.GetInstanceID();
+		SetSourceMesh(skinnedWorldObject, skinnedWorldObject.renderer.transform, skinnedWorldObjectTransform, skinnedWorldObject.renderer.sharedMesh);
 		particles.skinnedWorldObject = skinnedWorldObject;
 		return skinnedWorldObject;
 	}
