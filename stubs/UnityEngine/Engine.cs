@@ -14,9 +14,7 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		internal static void Advance()
 		{
 			frameCount++;
@@ -33,23 +31,17 @@ namespace UnityEngine
 		public static int height { get { return 1920; } }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer }
-
 	public static class Application
 	{
 		public static void LoadLevel(string name) { Host.RequestLoad(name); }
 		public static void LoadLevel(int index) { Host.RequestLoad(Host.SceneName(index)); }
 		public static int loadedLevel { get { return Host.sceneIndex; } }
 		public static string loadedLevelName { get { return Host.scene; } }
-		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static void OpenURL(string url) { Host.Print("open url: " + url); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Host.Print("warning: " + message); }
 		public static void LogError(object message) { Host.Error("error: " + message); }
 	}
 
@@ -92,7 +84,6 @@ namespace UnityEngine
 			Values[key] = value;
 			Save();
 		}
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save() { File.WriteAllLines(Path, Values.Select(kv => kv.Key + "=" + kv.Value)); }
 	}
 
@@ -121,17 +112,14 @@ namespace UnityEngine
 		public static Gyroscope gyro = new Gyroscope();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly List<Touch> touchList = new List<Touch>();
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static readonly bool[] buttons = new bool[3], down = new bool[3], up = new bool[3];
 		static readonly bool[] nextDown = new bool[3], nextUp = new bool[3];
-		static readonly HashSet<KeyCode> nextKeysDown = new HashSet<KeyCode>(), nextKeysUp = new HashSet<KeyCode>();
 
 		public static bool GetMouseButton(int b) { return buttons[b]; }
 		public static bool GetMouseButtonDown(int b) { return down[b]; }
 		public static bool GetMouseButtonUp(int b) { return up[b]; }
 		public static bool GetKey(KeyCode k) { return keys.Contains(k); }
-		public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return keysUp.Contains(k); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
@@ -145,25 +133,22 @@ namespace UnityEngine
 		}
 		internal static void Key(KeyCode k, bool held)
 		{
-			if (held) { keys.Add(k); nextKeysDown.Add(k); } else { keys.Remove(k); nextKeysUp.Add(k); }
+			if (held) keys.Add(k); else keys.Remove(k);
 		}
 		internal static void BeginFrame()
 		{
 			for (int b = 0; b < 3; b++) { down[b] = nextDown[b]; up[b] = nextUp[b]; nextDown[b] = nextUp[b] = false; }
-			keysDown.Clear(); keysDown.UnionWith(nextKeysDown); nextKeysDown.Clear();
-			keysUp.Clear(); keysUp.UnionWith(nextKeysUp); nextKeysUp.Clear();
 		}
 		internal static void EndFrame()
 		{
 			for (int b = 0; b < 3; b++) down[b] = up[b] = false;
-			keysDown.Clear(); keysUp.Clear();
 			touchList.Clear();
 		}
 		internal static void Reset()
 		{
 			EndFrame();
 			Array.Clear(buttons, 0, 3); Array.Clear(nextDown, 0, 3); Array.Clear(nextUp, 0, 3);
-			keys.Clear(); nextKeysDown.Clear(); nextKeysUp.Clear(); axes.Clear();
+			keys.Clear(); axes.Clear();
 			mousePosition = Vector3.zero; acceleration = Vector3.zero; gyro = new Gyroscope();
 		}
 	}

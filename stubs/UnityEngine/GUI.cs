@@ -8,61 +8,43 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-
-	public class GUIStyleState { public Color textColor; public Texture2D background; }
 	public class GUIStyle
 	{
-		public GUIStyleState normal = new GUIStyleState();
-		public int fontSize;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { if (other != null) { normal = other.normal; fontSize = other.fontSize; } }
 		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
 	}
 	public class GUISkin : Object
 	{
 		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), label = new GUIStyle(), toggle = new GUIStyle();
 	}
-	public class GUIContent
-	{
-		public string text;
-		public Texture image;
-		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
-	}
 
 	/// <summary>A text on screen, placed by its transform's x and y in viewport space.</summary>
 	public class GUIText : Behaviour
 	{
 		public string text = "";
-		public int fontSize;
-		public Color color = Color.white;
 	}
 
 	public static class GUI
 	{
 		public static GUISkin skin = new GUISkin();
 		public static bool changed, enabled = true;
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+		public static Color color = Color.white;
 		public static int depth;
 		internal static List<string> drawn = new List<string>();
-		static List<string> drawing = new List<string>();
 		static bool clickUsed;
 
-		internal static void Reset() { skin = new GUISkin(); changed = false; enabled = true; color = Color.white; drawn = new List<string>(); drawing = new List<string>(); }
-		internal static void BeginFrame() { drawn = drawing = new List<string>(); clickUsed = false; GUILayout.Begin(); }
+		internal static void Reset() { skin = new GUISkin(); changed = false; enabled = true; color = Color.white; drawn = new List<string>(); }
+		internal static void BeginFrame() { drawn = new List<string>(); clickUsed = false; GUILayout.Begin(); }
 		internal static void BeginCall() { changed = false; GUILayout.Begin(); }
 
 		internal static string Name(object content)
 		{
-			if (content is GUIContent) content = ((GUIContent)content).text ?? (object)((GUIContent)content).image;
 			Object o = content as Object;
 			return o != null ? "[" + o.name + "]" : "\"" + (content + "").Replace("\n", "\\n") + "\"";
 		}
 		/// <summary>Records a control; true when this frame's click falls inside it.</summary>
 		internal static bool Control(string kind, object content, Rect r, string value = null)
 		{
-			drawing.Add(kind + " " + Name(content) + " " + r + (value == null ? "" : " = " + value));
+			drawn.Add(kind + " " + Name(content) + " " + r + (value == null ? "" : " = " + value));
 			// Labels, boxes and textures only draw: a click goes through them to the controls.
 			if (kind == "Label" || kind == "Box" || kind == "Texture") return false;
 			if (!enabled || clickUsed || !Input.GetMouseButtonDown(0)) return false;
@@ -82,7 +64,6 @@ namespace UnityEngine
 		public static void Label(Rect r, string text, GUIStyle style) { Control("Label", text, r); }
 		public static void Box(Rect r, string text) { Control("Box", text, r); }
 		public static void DrawTexture(Rect r, Texture image) { Control("Texture", image, r); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { Control("Texture", image, r); }
 
 		internal static bool Toggle(Rect r, bool value, object content)
 		{

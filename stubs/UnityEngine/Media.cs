@@ -8,19 +8,10 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
-
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
-		public Shader shader;
 		public Material(string name) { this.name = name; }
-		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; shader = source.shader; }
-		public Material(Shader shader) { name = shader.name; this.shader = shader; }
 		public void SetColor(string property, Color value) { color = value; }
 	}
 
@@ -77,11 +68,7 @@ namespace UnityEngine
 	public class Skybox : Behaviour { public Material material; }
 	public static class RenderSettings { public static Material skybox; }
 
-	public class Light : Behaviour
-	{
-		public Color color = Color.white;
-		public float intensity = 1f, range = 10f;
-	}
+	public class Light : Behaviour { }
 
 	public class Animator : Behaviour
 	{
@@ -189,11 +176,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float pitch = 1f, volume = 1f;
-		public bool mute, loop, playOnAwake;
+		public float pitch = 1f;
+		public bool mute, loop;
 		internal AudioClip playing;
 		float until = float.NegativeInfinity;
-		void Awake() { if (playOnAwake) Play(); }
 		public void Play() { Start(clip); }
 		public void PlayOneShot(AudioClip one) { Start(one); }
 		public void PlayOneShot(AudioClip one, float volumeScale) { Start(one); }

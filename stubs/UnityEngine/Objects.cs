@@ -7,8 +7,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 
 	public class Object
@@ -16,7 +14,6 @@ namespace UnityEngine
 		string objectName;
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		internal bool destroyed;
-		public HideFlags hideFlags;
 
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
@@ -37,17 +34,10 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null, null); }
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Host.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Host.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keep = true;
-		}
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Host.Objects())
-				if (go.activeInHierarchy) { T c = go.GetComponent<T>(); if (c != null) return c; }
-			return null;
 		}
 	}
 
@@ -79,7 +69,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool CompareTag(string t) { return tag == t; }
 		public void SetActive(bool value)
 		{
 			if (active == value) return;
@@ -92,24 +81,6 @@ namespace UnityEngine
 			foreach (GameObject go in Host.Objects())
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
-		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Host.Objects())
-				if (go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Host.Objects().FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
-		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = type.ToString() };
-			go.AddComponent<MeshRenderer>().sharedMaterial = new Material("Default");
-			if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>(); else go.AddComponent<BoxCollider>();
-			return go;
 		}
 
 		public Component GetComponent(Type t)
@@ -141,12 +112,6 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
-		public T[] GetComponentsInChildren<T>()
-		{
-			List<T> l = new List<T>(GetComponents<T>());
-			foreach (Transform child in transform) l.AddRange(child.gameObject.GetComponentsInChildren<T>());
-			return l.ToArray();
-		}
 		public Component AddComponent(Type t)
 		{
 			Component c = (Component)Activator.CreateInstance(t);
@@ -167,11 +132,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in transform) child.gameObject.BroadcastMessage(method, value, SendMessageOptions.DontRequireReceiver);
-		}
 	}
 
 	public class Component : Object
@@ -180,17 +140,14 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public Component GetComponent(string t) { return gameObject.GetComponent(t); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string method) { gameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
 		public void SendMessage(string method, object value, SendMessageOptions o) { gameObject.SendMessage(method, value, o); }
-		public void BroadcastMessage(string method, object value = null) { gameObject.BroadcastMessage(method, value); }
 		internal virtual void CloneInto(Component copy) { }
 	}
 
@@ -206,7 +163,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
 	public class WaitForFixedUpdate : YieldInstruction { }
 	public class Coroutine : YieldInstruction
 	{
@@ -234,13 +190,6 @@ namespace UnityEngine
 			if (m == null) { Debug.LogError("Coroutine '" + method + "' couldn't be started!"); return null; }
 			return Host.Start(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }), method);
 		}
-		public void StopCoroutine(string method) { routines.ForEach(r => { if (r.method == method) r.done = true; }); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { routines.ForEach(r => r.done = true); }
 		public void Invoke(string method, float time) { invokes.Add(new KeyValuePair<float, string>(Time.time + time, method)); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.Value == method); }
-		public bool IsInvoking(string method) { return invokes.Exists(i => i.Value == method); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -51,7 +51,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic, useGravity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public float mass = 1f;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
@@ -63,7 +63,6 @@ namespace UnityEngine
 			else velocity += f;
 		}
 		public void WakeUp() { }
-		public void Sleep() { velocity = angularVelocity = Vector3.zero; }
 	}
 
 	/// <summary>Holds its settings; it applies no force.</summary>
