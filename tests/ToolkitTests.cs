@@ -176,13 +176,21 @@ public class ToolkitTests
 		Vector3 spot = new Vector3(0, 0, -2);
 		At("mouse", spot);
 		Scene.Run("press 0", "frames 3");
-		At("mouse", spot + Vector3.right);
+		At("mouse", spot + 3 * Vector3.right);
 		Scene.Run("frames 3", "release 0", "frames 1");
 		PlaygroundParticles p = First;
 		Assert.Equal(6, p.paint.positionLength);
 		Assert.Equal(6, Shown(p).Length);
 		Assert.All(Shown(p), q => { Assert.Equal(new Color32(0, 0, 255, 255).ToString(), q.color.ToString()); Assert.Equal(0, q.position.y, 2); });
+		// Erasing the first three points puts their particles on the three left at once, with no push
 		At("mouse", spot);
+		Scene.Run("press 1", "frames 1", "release 1");
+		Assert.Equal(3, p.paint.positionLength);
+		Assert.All(Shown(p), q => Assert.Equal(3, q.position.x, 1));
+		Scene.Run("frames 150");
+		Assert.Equal(3, Shown(p).Length);
+		Assert.All(Shown(p), q => Assert.Equal(3, q.position.x, 1));
+		At("mouse", spot + 3 * Vector3.right);
 		Scene.Run("press 1", "frames 1", "release 1", "frames 1");
 		Assert.Equal(0, p.paint.positionLength);
 		Assert.Empty(Shown(p));
@@ -533,6 +541,8 @@ public class ToolkitTests
 		Host.Frames(1);
 		Assert.Equal(3, p.particleCount);
 		Assert.Equal(new float[] { 2, 3, 4 }, Shown(p).Select(q => q.position.x));
+		Playground.Paint(p, new Vector3(5, 0, 0), Vector3.up, null, Color.green);
+		Assert.Equal(new float[] { 3, 4, 5 }, Shown(p).Select(q => q.position.x));
 		p.paint.exceedMaxStopsPaint = true;
 		Playground.Paint(p, new Vector3(5, 0, 0), Vector3.up, null, Color.green);
 		Host.Frames(1);

@@ -174,7 +174,10 @@ public class Playground : MonoBehaviour
 	/// </summary>
 	public static int Paint(PlaygroundParticles particles, Vector3 position, Vector3 normal, Transform parent, Color32 color)
 	{
+		int length = particles.paint.positionLength;
 		int index = particles.paint.Paint(position, normal, parent, color);
+		// Past the cap the oldest paint is dropped and the points shift down: the particles are put back on them
+		if(particles.paint.positionLength == length) PlaygroundParticles.SetParticleCount(particles, particles.particleCount);
 		if(particles.particleCount < particles.paint.positionLength) particles.particleCount = particles.paint.positionLength;
 		return index;
 	}
@@ -184,7 +187,10 @@ public class Playground : MonoBehaviour
 	/// </summary>
 	public static bool Erase(PlaygroundParticles particles, Vector3 position, float radius)
 	{
-		return particles.paint.Erase(position, radius);
+		if(!particles.paint.Erase(position, radius)) return false;
+		// The points left shift down: the particles are put back on them
+		PlaygroundParticles.SetParticleCount(particles, particles.particleCount);
+		return true;
 	}
 
 	/// <summary>
