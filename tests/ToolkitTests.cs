@@ -276,6 +276,9 @@ public class ToolkitTests
 		Assert.All(Shown(p), q => { Assert.Equal(255, q.color.r); Assert.Equal(1.5f, q.position.magnitude, 1); });
 		Scene.Run("frames 120");
 		Assert.True(Shown(p).Max(q => q.position.magnitude) > 2);
+		// Reborn particles leave the sphere along its normals, on every side
+		Assert.All(Shown(p), q => Assert.True(q.position.magnitude > 1.49f));
+		Assert.True(Shown(p).Min(q => q.position.z) < -2);
 		Scene.Run("click 50 20");
 		Assert.NotSame(p, First);
 		Assert.All(Shown(First), q => Assert.Equal(1.5f, q.position.magnitude, 1));

@@ -295,6 +295,7 @@ public class PlaygroundParticles : MonoBehaviour
 				ParticleState state = states[activeState];
 				points = state.positionLength;
 				position = state.stateTransform ? state.GetParentedPosition(i) : particleSystemTransform.TransformPoint(state.GetPosition(i));
+				normal = (state.stateTransform ? state.stateTransform : particleSystemTransform).TransformDirection(state.GetNormal(i));
 				if(state.colorLength > 0)
 				{
 					// A mesh state built without a texture has only blank colours
