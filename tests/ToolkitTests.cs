@@ -502,11 +502,11 @@ public class ToolkitTests
 	[Fact]
 	public void ParticlesBounceOffColliderPlanesAndStopAtCollidersInTheMask()
 	{
-		// A particle falling from (0, 1, 0) onto the top of a box at y 0: its lowest point and whether it bounced
-		Func<bool, int, Tuple<float, bool>> fall = (plane, mask) =>
+		// A particle falling from (0, y, 0) onto the top of a box at y 0: its lowest point and whether it bounced
+		Func<float, bool, int, Tuple<float, bool>> fall = (y, plane, mask) =>
 		{
 			PlaygroundParticles p = Line(1, 1);
-			p.particleSystemTransform.position = Vector3.up;
+			p.particleSystemTransform.position = Vector3.up * y;
 			p.calculateDeltaMovement = false;
 			p.gravity = new Vector3(0, -30, 0);
 			p.collision = true;
@@ -526,11 +526,14 @@ public class ToolkitTests
 			}
 			return Tuple.Create(lowest, bounced);
 		};
-		Assert.Equal(Tuple.Create(0f, true), fall(true, 0));
-		Tuple<float, bool> masked = fall(false, 1 << 10);
+		Assert.Equal(Tuple.Create(0f, true), fall(1, true, 0));
+		Tuple<float, bool> masked = fall(1, false, 1 << 10);
 		Assert.InRange(masked.Item1, 0, 0.011f);
 		Assert.True(masked.Item2);
-		Assert.True(fall(false, 1 << 3).Item1 < -1);
+		Assert.True(fall(1, false, 1 << 3).Item1 < -1);
+		// A plane on a box in the mask bounces once per touch, and lifts a particle from under the box
+		Assert.Equal(masked, fall(1, true, 1 << 10));
+		Assert.InRange(fall(-3, true, 1 << 10).Item1, 0, 0.011f);
 	}
 
 	[Fact]

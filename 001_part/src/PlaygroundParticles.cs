@@ -426,9 +426,16 @@ public class PlaygroundParticles : MonoBehaviour
 		return velocity;
 	}
 
-	// Bounces a particle off the collider planes and the collision mask's colliders
+	// Bounces a particle off the collision mask's colliders on its step, then off the collider planes it is still behind
 	void Collide(Vector3 previousPosition, ref Vector3 position, ref Vector3 velocity)
 	{
+		Vector3 step = position-previousPosition;
+		RaycastHit hit;
+		if(step.sqrMagnitude > 0 && Physics.Raycast(previousPosition, step, out hit, step.magnitude, collisionMask.value))
+		{
+			position = hit.point+hit.normal*0.01f;
+			velocity = Vector3.Reflect(velocity, hit.normal)*bounciness;
+		}
 		for(int c=0; c<colliders.Count; c++)
 		{
 			if(!colliders[c].enabled || !colliders[c].transform) continue;
@@ -440,13 +447,6 @@ public class PlaygroundParticles : MonoBehaviour
 				position -= planeNormal*distance;
 				if(Vector3.Dot(velocity, planeNormal) < 0) velocity = Vector3.Reflect(velocity, planeNormal)*bounciness;
 			}
-		}
-		Vector3 step = position-previousPosition;
-		RaycastHit hit;
-		if(step.sqrMagnitude > 0 && Physics.Raycast(previousPosition, step, out hit, step.magnitude, collisionMask.value))
-		{
-			position = hit.point+hit.normal*0.01f;
-			velocity = Vector3.Reflect(velocity, hit.normal)*bounciness;
 		}
 	}
 
