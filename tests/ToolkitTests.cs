@@ -150,6 +150,11 @@ public class ToolkitTests
 		At("mouse", sphere.position);
 		Scene.Run("press 0", "frames 2");
 		Assert.True(GameObject.Find("Fixed Joint"));
+		// Held, the sphere follows the pointer up
+		float y = sphere.position.y;
+		At("mouse", sphere.position + 2 * Vector3.up);
+		Scene.Run("frames 20");
+		Assert.True(sphere.position.y > y + 1);
 		At("mouse", sphere.position + Vector3.up);
 		Scene.Run("frames 1", "release 0", "frames 1");
 		Assert.False(GameObject.Find("Fixed Joint"));

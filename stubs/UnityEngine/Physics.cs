@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: colliders as axis-aligned boxes in world space, rigidbodies moved by
-// their velocity, raycasts and trigger messages, and the camera's screen maths.
+// their velocity and pulled by spring joints, raycasts and trigger messages, and the camera's screen maths.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,11 +65,20 @@ namespace UnityEngine
 		public void WakeUp() { }
 	}
 
-	/// <summary>Holds its settings; it applies no force.</summary>
+	/// <summary>Each physics step pulls the point of its connected body where it was joined towards this object by its spring and damper.</summary>
 	public class SpringJoint : Component
 	{
 		public Rigidbody connectedBody;
 		public float spring, damper, breakForce = Mathf.Infinity, breakTorque = Mathf.Infinity;
+		Rigidbody joined;
+		Vector3 anchor;
+		internal void Pull(float dt)
+		{
+			if (!connectedBody) return;
+			if (joined != connectedBody) { joined = connectedBody; anchor = connectedBody.transform.InverseTransformPoint(transform.position); }
+			Vector3 stretch = transform.position - connectedBody.transform.TransformPoint(anchor);
+			connectedBody.velocity += (spring * stretch - damper * connectedBody.velocity) / connectedBody.mass * dt;
+		}
 	}
 
 	public struct RaycastHit
@@ -128,10 +137,12 @@ namespace UnityEngine
 
 		internal static void Reset() { touching.Clear(); }
 
-		// Moves the bodies, then sends OnTriggerEnter/OnTriggerExit for pairs that begin or end to overlap.
+		// Pulls by the spring joints, moves the bodies, then sends OnTriggerEnter/OnTriggerExit for pairs that begin or end to overlap.
 		internal static void Step()
 		{
 			float dt = Time.deltaTime;
+			foreach (GameObject go in Host.Objects())
+				if (go.activeInHierarchy) foreach (SpringJoint j in go.GetComponents<SpringJoint>()) j.Pull(dt);
 			foreach (GameObject go in Host.Objects())
 			{
 				Rigidbody rb = go.GetComponent<Rigidbody>();
