@@ -161,6 +161,7 @@ public static partial class Scenes
 
 		GameObject gcGo = Make("GameController", null, typeof(AudioSource), typeof(GameController));
 		GameController gc = gcGo.GetComponent<GameController>();
+		gcGo.GetComponent<AudioSource>().loop = true;
 		for (int i = 1; i <= 4; i++) Set(gc, "main_bgm" + i, Clip("main_bgm" + i, 90f));
 
 		Dictionary<string, GameObject> trapHolders = Course(gc);

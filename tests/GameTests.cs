@@ -83,6 +83,9 @@ public class GameTests
 		Assert.Equal(-10f, Wall(center1, 2).localPosition.y, 2);
 		Assert.Equal(new Vector3(0, 0, 900), GameObject.Find("Path_Right1").transform.position);
 		Assert.Contains("audio: GameController plays main_bgm1", Screen());
+		Player.player_collider.SetActive(false);
+		Scene.Run("frames 5000");
+		Assert.Contains("audio: GameController plays main_bgm1", Screen());
 		Scene.NoErrors();
 	}
 
