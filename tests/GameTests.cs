@@ -95,8 +95,7 @@ public class GameTests
 		Main1();
 		Scene.Run("swipe 60 0");
 		Assert.Equal(10f, Player.transform.localEulerAngles.z, 2);
-		Assert.Equal(2f, Player.GetComponent<AudioSource>().pitch);
-		Assert.True(Player.GetComponent<AudioSource>().isPlaying);
+		Assert.Contains("audio: Player plays swing pitch 2\n", Screen());
 		Scene.Run("tap 2");
 		Assert.True(Player.rolling_on);
 		Assert.True(Player.st_prefab_fire.activeSelf);
@@ -215,11 +214,12 @@ public class GameTests
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(z, Target.position.z);
 		Assert.Equal(0f, Player.transform.localEulerAngles.z);
-		Assert.True(Scene.Find<AudioSource>("GameController").mute && Scene.Find<AudioSource>("Main Camera").mute);
+		Assert.Contains("audio: GameController plays main_bgm1 pitch 1 muted", Host.Lines.Last());
+		Assert.Contains("audio: Main Camera plays jet_loop pitch 1 muted", Host.Lines.Last());
 		Assert.Contains("Button \"ReTry\" (360, 920, 360, 100)", Host.Lines.Last());
 		Scene.Run("click 540 790", "frames 5");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Scene.Find<AudioSource>("GameController").mute);
+		Assert.Contains("audio: GameController plays main_bgm1 pitch 1\n", Screen());
 		Assert.True(Target.position.z > z);
 		Scene.Run("click 820 650", "click 540 970", "frames 1");
 		Assert.Equal(1f, Time.timeScale);

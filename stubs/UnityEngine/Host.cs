@@ -414,7 +414,7 @@ namespace UnityEngine
 				}
 			foreach (GameObject go in live)
 				foreach (AudioSource a in go.GetComponents<AudioSource>())
-					if (a.isPlaying) s.Append("audio: ").Append(go.name).Append(" plays ").Append(a.playing.name).Append('\n');
+					if (a.isPlaying) s.AppendFormat(CultureInfo.InvariantCulture, "audio: {0} plays {1} pitch {2:0.##}{3}\n", go.name, a.playing.name, a.pitch, a.mute ? " muted" : "");
 			if (RenderSettings.skybox != null) s.Append("skybox: ").Append(RenderSettings.skybox.name).Append('\n');
 			foreach (GameObject go in live)
 				foreach (ParticleSystem ps in go.GetComponents<ParticleSystem>()) s.Append(ps.Describe()).Append('\n');
