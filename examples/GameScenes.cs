@@ -333,10 +333,13 @@ public static partial class Scenes
 			if (trap == "3")
 				foreach (string side in new[] { "trap1_center 0 -140 130", "trap1_left -33 -150 177", "trap1_right 33 -150 177", "trap2_center 0 -150 453", "trap2_left -33 -130 500", "trap2_right 33 -140 500" })
 				{
-					// Each rises (center to y -93, the sides to -55) until its block covers one side of the tube.
+					// Each rises (center to y -93, the sides to -55) until its block covers one side of the tube;
+					// the block's visible part stands where its box is.
 					string[] f = side.Split(' ');
 					Vector3 reach = f[0].EndsWith("center") ? new Vector3(0, 90, 0) : new Vector3(f[0].EndsWith("left") ? 27 : -27, 55, 0);
-					GameObject block = Box(Shape("Center3_" + Cap(f[0]), t, new Vector3(Num(f[1]), Num(f[2]), Num(f[3]))), "Finish", reach, new Vector3(6, 6, 6));
+					GameObject block = Box(Make("Center3_" + Cap(f[0]), t), "Finish", reach, new Vector3(6, 6, 6));
+					block.transform.localPosition = new Vector3(Num(f[1]), Num(f[2]), Num(f[3]));
+					Shape("Center3_Block", block.transform, reach);
 					Set(holders["Center3_Trap_On"].GetComponent<Center3_Trap_On>(), "center3_" + f[0], block);
 				}
 			for (int i = 1; trap == "4" && i <= 3; i++)
