@@ -376,6 +376,13 @@ public static partial class Scenes
 				bonus.big_star_eff = Shape("Big_Star_Eff", big.transform, Vector3.zero);
 				bonus.rainbow_road = Shape("Rainbow_Road", t, new Vector3(0, -5, 400));
 			}
+			for (int i = 1; trap == "B" && i <= 3; i++)
+			{
+				// Stone walls on the ship's ring in the stretch the big star carries it through: they break.
+				Transform a = Anchor("Wall_Stone_P" + i, t, new Vector3(0, 0, 300 + 300 * i), null, null);
+				a.localEulerAngles = new Vector3(0, 0, -90);
+				Wall("Wall_Stone", "Respawn").transform.SetParent(a, false);
+			}
 			if (key != "default1") piece.SetActive(false);
 		}
 		return holders;

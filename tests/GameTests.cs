@@ -254,6 +254,8 @@ public class GameTests
 		Assert.False(Player.st_prefab_fire.activeSelf);
 		Assert.Equal(200f, Player.path_bonus.GetComponent<CameraPathAnimator>().pathSpeed);
 		Assert.True(Scene.Find<AudioSource>("GameController").isPlaying);
+		Assert.Equal(10720f, Player.score_point);
+		Assert.True(Course.st_prefab_bonus.transform.FindChild("Wall_Stone_P3").GetComponentInChildren<Explosion_Stone>().GetComponent<MeshRenderer>().enabled);
 		Scene.NoErrors();
 	}
 
