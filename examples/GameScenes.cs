@@ -91,6 +91,9 @@ public static partial class Scenes
 		return p[p.Length - 1];
 	}
 
+	/// <summary>The turn of a path's rider at a fraction of its z run, so that what is laid there stands across the path.</summary>
+	static Quaternion Along(string path, float fraction) { return Quaternion.LookRotation(At(path, fraction + 0.001f) - At(path, fraction)); }
+
 	// The pieces: the key of their GameController field and Make_Wall/Make_Star anchors, the path
 	// flown through them, and their traps: F St_Make_Trap (walls P1 to P3), S St_Make_Trap_Short
 	// (wall P2), a digit for the centre piece's own, - or B for none.
@@ -312,20 +315,22 @@ public static partial class Scenes
 			for (int w = trap == "F" ? 1 : 2; (trap == "F" || trap == "S") && w <= (trap == "F" ? 3 : 2); w++)
 			{
 				// center1 and center2 raise their P2 wall from y -10 to 10 (St_Make_Trap resets it there).
-				Vector3 at = (key == "center1" || key == "center2") && w == 2 ? new Vector3(0, -10, 350) : At(path, 0.2f + (w - 1) * 0.325f);
-				Anchor("Wall_Gold_P" + w, t, at, walls, key + "_gold_p" + w);
-				Anchor("Wall_Stone_P" + w, t, at, walls, key + "_stone_p" + w);
+				float f = 0.2f + (w - 1) * 0.325f;
+				Vector3 at = (key == "center1" || key == "center2") && w == 2 ? new Vector3(0, -10, 350) : At(path, f);
+				Anchor("Wall_Gold_P" + w, t, at, walls, key + "_gold_p" + w).localRotation = Along(path, f);
+				Anchor("Wall_Stone_P" + w, t, at, walls, key + "_stone_p" + w).localRotation = Along(path, f);
 			}
 			int count;
 			if (starCounts.TryGetValue(key, out count) || starCounts.TryGetValue(trap, out count))
 				for (int i = 0; i < count; i++)
 				{
 					string name = "Star_P" + (i + 1) + "_" + (trap == "F" || trap == "S" ? "Center" : Cap(key));
-					Anchor(name, t, At(path, (i + 0.3f) / count * 0.9f), stars, key + "_p" + (i + 1), typeof(Star_Center)).localEulerAngles = new Vector3(0, 0, -90);
+					float f = (i + 0.3f) / count * 0.9f;
+					Anchor(name, t, At(path, f), stars, key + "_p" + (i + 1), typeof(Star_Center)).localRotation = Along(path, f) * Quaternion.Euler(0, 0, -90);
 				}
 			float[] lz;
 			if (lightZ.TryGetValue(key, out lz))
-				for (int i = 0; i < lz.Length; i++) Anchor("Light_P" + (i + 1), t, At(path, lz[i] / length), lights, key + "_light_p" + (i + 1));
+				for (int i = 0; i < lz.Length; i++) Anchor("Light_P" + (i + 1), t, At(path, lz[i] / length), lights, key + "_light_p" + (i + 1)).localRotation = Along(path, lz[i] / length);
 			if (key.StartsWith("default")) Gate("JumpTrigger", "Untagged", t, At(path, 0.85f));
 			if (key == "default2") Anchor("Wall_Stone_P1", t, At(path, 0.5f), walls, "default2_stone_p1");
 			if (trap == "3" || trap == "4" || trap == "5" || trap == "7")

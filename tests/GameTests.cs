@@ -40,7 +40,7 @@ public class GameTests
 	/// <summary>Turns the player so its ship (6 below the line unturned) points at a wall's block, plus a turn.</summary>
 	static void Steer(Transform wall, float turn = 0)
 	{
-		Vector3 c = wall.TransformPoint(new Vector3(6, 0, 0)) - Target.position;
+		Vector3 c = Target.InverseTransformPoint(wall.TransformPoint(new Vector3(6, 0, 0)));
 		Player.transform.localRotation = Quaternion.Euler(0, 0, Mathf.Atan2(c.y, c.x) * Mathf.Rad2Deg + 90 + turn);
 	}
 
@@ -86,6 +86,27 @@ public class GameTests
 		Player.player_collider.SetActive(false);
 		Scene.Run("frames 5000");
 		Assert.Contains("audio: GameController plays main_bgm1", Screen());
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void G5_OnACurvedPieceTheRideFacesAlongThePathAndMeetsWhatStandsAcrossIt()
+	{
+		Main1();
+		NextRoll(16);
+		FlyTo(301);
+		Transform left3 = Course.st_prefab_left3.transform, wall = Wall(left3.gameObject, 2);
+		Vector3 across = new Vector3(-300, 0, 500f / 3).normalized;
+		while (Target.position.x > -20) Host.Frames(1);
+		Assert.Equal(0f, Vector3.Distance(across, Target.forward), 3);
+		Assert.Equal(0f, Vector3.Distance(across, wall.forward), 3);
+		Assert.Equal(0f, Vector3.Distance(across, left3.FindChild("Star_P2_Center").forward), 3);
+		Assert.Matches(@"object: Wall_\w+_Parts at \((\d+), (\d+)\)", Screen());
+		while (Target.position.x > left3.FindChild("Star_P2_Center").position.x - 10) Host.Frames(1);
+		Player.coin_point = 5;
+		Steer(wall);
+		while (Target.position.x > wall.position.x - 10) Host.Frames(1);
+		Assert.Equal(2, Player.coin_point);
 		Scene.NoErrors();
 	}
 

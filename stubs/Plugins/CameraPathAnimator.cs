@@ -1,6 +1,7 @@
 // Replacement for the camera-path script package the game drives: a component that moves an
 // animated object along a polyline of points (in this path object's local space) at pathSpeed
-// units per second, and sends the given messages when the object passes given fractions of the path.
+// units per second, turned to face along the stretch it flies, and sends the given messages when
+// the object passes given fractions of the path.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -55,10 +56,11 @@ public class CameraPathAnimator : MonoBehaviour
 
 		distance = Mathf.Min(distance + pathSpeed * Time.deltaTime, length);
 		float left = distance;
-		Vector3 at = world[world.Count - 1];
+		Vector3 at = world[world.Count - 1], ahead = animationObject.forward;
 		for (int i = 1; i < world.Count; i++)
 		{
 			float seg = Vector3.Distance(world[i - 1], world[i]);
+			if (seg > 0f) ahead = world[i] - world[i - 1];
 			if (left <= seg)
 			{
 				at = seg > 0f ? Vector3.Lerp(world[i - 1], world[i], left / seg) : world[i];
@@ -67,6 +69,7 @@ public class CameraPathAnimator : MonoBehaviour
 			left -= seg;
 		}
 		animationObject.position = at;
+		animationObject.rotation = Quaternion.LookRotation(ahead);
 
 		float fraction = length > 0f ? distance / length : 1f;
 		int thisRun = run;
