@@ -179,6 +179,24 @@ public class GameTests
 	}
 
 	[Fact]
+	public void G7_TurnedWallsHitOnlyWhenMetAndBeforeTheirPassingPoints()
+	{
+		Main1();
+		Scene.Run("frames 999");
+		int rise = -100, hits = 0;
+		for (int frame = 1000; frame <= 3500; frame++)
+		{
+			float score = Player.score_point;
+			bool shielded = Player.muteki_on;
+			Host.Frames(1);
+			if (Player.score_point > score) rise = frame;
+			if (Player.muteki_on && !shielded) { hits++; Assert.True(frame - rise > 10, "hit at " + frame + " after points at " + rise); }
+		}
+		Assert.Equal(2, hits);
+		Scene.NoErrors();
+	}
+
+	[Fact]
 	public void G8_CentreTrapsRiseOnTheirPathMessagesAndResetBehindWhileTheDecorationsRun()
 	{
 		Main1();

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: colliders as axis-aligned boxes in world space, rigidbodies moved by
-// their velocity and pulled by spring joints, raycasts and trigger messages, and the camera's screen maths.
+// Stand-in for the Unity engine: colliders as boxes in world space (axis-aligned for raycasts, turned with
+// their object for trigger overlaps), rigidbodies moved by their velocity and pulled by spring joints,
+// raycasts and trigger messages, and the camera's screen maths.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,12 +25,21 @@ namespace UnityEngine
 				b.Encapsulate(transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
 			return b;
 		}
+		/// <summary>The collider as a box in world space: its centre, then its three half sides.</summary>
+		internal virtual Vector3[] Sides() { Bounds b = bounds; return new[] { b.center, new Vector3(b.extents.x, 0, 0), new Vector3(0, b.extents.y, 0), new Vector3(0, 0, b.extents.z) }; }
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center = Vector3.zero, size = Vector3.one;
 		public override Bounds bounds { get { return Box(center, size); } }
+		/// <summary>The box as it stands, in its object's position, turn and scale.</summary>
+		internal override Vector3[] Sides()
+		{
+			Vector3 c = transform.TransformPoint(center);
+			return new[] { c, transform.TransformPoint(center + new Vector3(size.x * 0.5f, 0, 0)) - c,
+				transform.TransformPoint(center + new Vector3(0, size.y * 0.5f, 0)) - c, transform.TransformPoint(center + new Vector3(0, 0, size.z * 0.5f)) - c };
+		}
 	}
 
 	public class SphereCollider : Collider
@@ -152,13 +162,13 @@ namespace UnityEngine
 				if (rb.angularVelocity != Vector3.zero)
 					go.transform.rotation = Quaternion.AngleAxis(rb.angularVelocity.magnitude * dt * Mathf.Rad2Deg, rb.angularVelocity) * go.transform.rotation;
 			}
-			var list = Colliders().Select(c => new { c, b = c.bounds, rb = c.attachedRigidbody }).ToList();
+			var list = Colliders().Select(c => new { c, b = c.Sides(), rb = c.attachedRigidbody }).ToList();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < list.Count; i++)
 				for (int j = i + 1; j < list.Count; j++)
 				{
 					var a = list[i]; var b = list[j];
-					if (!(a.c.isTrigger || b.c.isTrigger) || a.rb == null && b.rb == null || a.rb == b.rb || !a.b.Intersects(b.b)) continue;
+					if (!(a.c.isTrigger || b.c.isTrigger) || a.rb == null && b.rb == null || a.rb == b.rb || !Overlap(a.b, b.b)) continue;
 					Tuple<Collider, Collider> pair = Tuple.Create(a.c, b.c);
 					now.Add(pair);
 					if (!touching.Contains(pair)) Tell(pair, "OnTriggerEnter");
@@ -166,6 +176,20 @@ namespace UnityEngine
 			foreach (Tuple<Collider, Collider> pair in touching)
 				if (!now.Contains(pair) && pair.Item1 && pair.Item2) Tell(pair, "OnTriggerExit");
 			touching = now;
+		}
+		/// <summary>Whether two boxes (centre, then half sides) overlap: no axis across their sides and the world's keeps them apart.</summary>
+		static bool Overlap(Vector3[] a, Vector3[] b)
+		{
+			List<Vector3> axes = new List<Vector3> { Vector3.right, Vector3.up, Vector3.forward };
+			for (int i = 1; i < 4; i++) { axes.Add(a[i]); axes.Add(b[i]); for (int j = 1; j < 4; j++) axes.Add(Vector3.Cross(a[i].normalized, b[j].normalized)); }
+			foreach (Vector3 axis in axes)
+			{
+				Vector3 n = axis.normalized;
+				float reach = 0;
+				for (int i = 1; i < 4; i++) reach += Mathf.Abs(Vector3.Dot(a[i], n)) + Mathf.Abs(Vector3.Dot(b[i], n));
+				if (Mathf.Abs(Vector3.Dot(b[0] - a[0], n)) > reach) return false;
+			}
+			return true;
 		}
 		static void Tell(Tuple<Collider, Collider> pair, string message)
 		{
