@@ -355,8 +355,11 @@ public static partial class Scenes
 			}
 			for (int i = 1; trap == "5" && i <= 2; i++)
 			{
-				// The block sits on the ship's line until the trap slides it away (or elsewhere).
-				GameObject block = Box(Shape("Center5_Trap" + i, t, new Vector3(-10.5f, -2, 250 * i)), "Finish", new Vector3(10.5f, -4, 0), new Vector3(6, 6, 6));
+				// The block sits on the ship's line until the trap slides it away (or elsewhere);
+				// its visible part stands where its box is.
+				GameObject block = Box(Make("Center5_Trap" + i, t), "Finish", new Vector3(10.5f, -4, 0), new Vector3(6, 6, 6));
+				block.transform.localPosition = new Vector3(-10.5f, -2, 250 * i);
+				Shape("Center5_Block", block.transform, new Vector3(10.5f, -4, 0));
 				Set(holders["Center5_Trap_On"].GetComponent<Center5_Trap_On>(), "center5_trap" + i, block);
 			}
 			for (int i = 1; trap == "6" && i <= 6; i++) Anchor("Center6_Gold_P" + i, t, At(path, 0.12f + 0.15f * (i - 1)), walls, "center6_gold_p" + i, typeof(Stage_Center6_Trap));

@@ -213,10 +213,13 @@ public class GameTests
 		string[] traps = { "Center3_Trap1_center", "Center3_Trap1_left", "Center3_Trap1_right" };
 		Assert.Equal(1, traps.Count(n => center3.FindChild(n).localPosition.y == (n.EndsWith("center") ? -93 : -55)));
 		Assert.Contains("object: Center3_Block at (375, 960)", Screen());
+		NextRoll(4);
 		FlyTo(901);
 		Assert.False(center3.gameObject.activeSelf);
 		Assert.Equal(new Vector3(0, -140, 130), center3.FindChild("Center3_Trap1_center").localPosition);
 		Assert.Equal(new Vector3(-33, -150, 177), center3.FindChild("Center3_Trap1_left").localPosition);
+		FlyTo(1125);
+		Assert.Contains("object: Center5_Block at (331, 1208)", Screen());
 		Scene.NoErrors();
 	}
 
