@@ -45,6 +45,15 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>A trap block: an undrawn object at a local position, its trigger box at an offset, and its visible part there too.</summary>
+	static GameObject Block(string name, Transform parent, Vector3 at, Vector3 reach, string shown)
+	{
+		GameObject block = Box(Make(name, parent), "Finish", reach, new Vector3(6, 6, 6));
+		block.transform.localPosition = at;
+		Shape(shown, block.transform, reach);
+		return block;
+	}
+
 	static void ControllerType()
 	{
 		MainCamera(new Vector3(0, 0, -10));
@@ -338,13 +347,10 @@ public static partial class Scenes
 			if (trap == "3")
 				foreach (string side in new[] { "trap1_center 0 -140 130", "trap1_left -33 -150 177", "trap1_right 33 -150 177", "trap2_center 0 -150 453", "trap2_left -33 -130 500", "trap2_right 33 -140 500" })
 				{
-					// Each rises (center to y -93, the sides to -55) until its block covers one side of the tube;
-					// the block's visible part stands where its box is.
+					// Each rises (center to y -93, the sides to -55) until its block covers one side of the tube.
 					string[] f = side.Split(' ');
 					Vector3 reach = f[0].EndsWith("center") ? new Vector3(0, 90, 0) : new Vector3(f[0].EndsWith("left") ? 27 : -27, 55, 0);
-					GameObject block = Box(Make("Center3_" + Cap(f[0]), t), "Finish", reach, new Vector3(6, 6, 6));
-					block.transform.localPosition = new Vector3(Num(f[1]), Num(f[2]), Num(f[3]));
-					Shape("Center3_Block", block.transform, reach);
+					GameObject block = Block("Center3_" + Cap(f[0]), t, new Vector3(Num(f[1]), Num(f[2]), Num(f[3])), reach, "Center3_Block");
 					Set(holders["Center3_Trap_On"].GetComponent<Center3_Trap_On>(), "center3_" + f[0], block);
 				}
 			for (int i = 1; trap == "4" && i <= 3; i++)
@@ -355,11 +361,8 @@ public static partial class Scenes
 			}
 			for (int i = 1; trap == "5" && i <= 2; i++)
 			{
-				// The block sits on the ship's line until the trap slides it away (or elsewhere);
-				// its visible part stands where its box is.
-				GameObject block = Box(Make("Center5_Trap" + i, t), "Finish", new Vector3(10.5f, -4, 0), new Vector3(6, 6, 6));
-				block.transform.localPosition = new Vector3(-10.5f, -2, 250 * i);
-				Shape("Center5_Block", block.transform, new Vector3(10.5f, -4, 0));
+				// The block sits on the ship's line until the trap slides it away (or elsewhere).
+				GameObject block = Block("Center5_Trap" + i, t, new Vector3(-10.5f, -2, 250 * i), new Vector3(10.5f, -4, 0), "Center5_Block");
 				Set(holders["Center5_Trap_On"].GetComponent<Center5_Trap_On>(), "center5_trap" + i, block);
 			}
 			for (int i = 1; trap == "6" && i <= 6; i++) Anchor("Center6_Gold_P" + i, t, At(path, 0.12f + 0.15f * (i - 1)), walls, "center6_gold_p" + i, typeof(Stage_Center6_Trap));
