@@ -239,19 +239,23 @@ public class ToolkitTests
 		Scene.Load("thunder");
 		ManipulatorObject thunder = Playground.GetManipulator(0), scenery = Playground.GetManipulator(1);
 		Light light = Scene.Find<Light>("Thunder Light");
-		int dark = 0;
+		int dark = 0, flashes = 0;
+		bool lit = false;
 		var places = new System.Collections.Generic.HashSet<Vector3>();
 		for (int i = 0; i < 300; i++)
 		{
 			Scene.Run("frames 1");
 			Assert.Equal(thunder.enabled, light.enabled);
-			if (!thunder.enabled) { dark++; continue; }
+			if (!thunder.enabled) { dark++; lit = false; continue; }
+			if (!lit) flashes++;
+			lit = true;
 			Vector3 at = thunder.transform.position;
 			Assert.True(Mathf.Abs(at.x) <= 12 && Mathf.Abs(at.y) <= 5 && Mathf.Abs(at.z) <= 10);
 			places.Add(at);
 		}
 		Assert.InRange(dark, 1, 299);
-		Assert.True(places.Count > 10);
+		Assert.True(flashes > 1);
+		Assert.Equal(flashes, places.Count);
 		Assert.True(Shown(First).Max(q => q.position.y) > 1);
 
 		Vector3 spot = new Vector3(2, 0, 1);
@@ -298,21 +302,21 @@ public class ToolkitTests
 		Line(1, 1);
 		Texture2D image = Scenes.Tex("image", 3, 2, (x, y) => x == 1 && y == 0 ? Color.clear : new Color(x / 2f, y, 0));
 		ParticleState s = new ParticleState();
-		s.ConstructParticles(image, 2, Vector3.zero, "image", null);
+		s.ConstructParticles(image, 2, new Vector3(-1, 0, 0), "image", null);
 		Assert.Equal(5, s.positionLength);
-		Assert.Equal(new Vector3(4, 0, 0), s.GetPosition(1));
+		Assert.Equal(new Vector3(2, 0, 0), s.GetPosition(1));
 		Assert.Equal(new Color32(255, 0, 0, 255).ToString(), s.GetColor(1).ToString());
 		Playground.reference.buildZeroAlphaPixels = true;
 		s.stateDepthmap = Scenes.Tex("depth", 6, 1, (x, y) => Color.white * (x / 5f));
 		s.stateDepthmapStrength = 5;
 		s.Initialize();
 		Assert.Equal(6, s.positionLength);
-		Assert.Equal(new Vector3(2, 0, -2), s.GetPosition(1));
+		Assert.Equal(new Vector3(0, 0, -2), s.GetPosition(1));
 
 		Mesh mesh = Scenes.Field("mesh", 1, 2);
 		ParticleState m = new ParticleState();
-		m.ConstructParticles(mesh, 1, Vector3.zero, "mesh", null);
-		Assert.Equal(mesh.vertices[3], m.GetPosition(3));
+		m.ConstructParticles(mesh, 1, Vector3.one, "mesh", new GameObject("holder").transform);
+		Assert.Equal(mesh.vertices[3] + Vector3.one, m.GetParentedPosition(3));
 		Assert.Equal(new Color32(0, 0, 0, 0).ToString(), m.GetColor(3).ToString());
 		m.ConstructParticles(mesh, Scenes.Tex("green", 2, 2, (x, y) => Color.green), 1, Vector3.zero, "textured", null);
 		Assert.Equal(new Color32(0, 255, 0, 255).ToString(), m.GetColor(3).ToString());
@@ -321,6 +325,9 @@ public class ToolkitTests
 		Assert.Equal(Vector3.one, m.GetPosition(0));
 		Assert.Equal(mesh.vertices[0], copy.GetPosition(0));
 		Assert.Equal("textured", copy.stateName);
+		mesh.uv = new Vector2[0];
+		m.ConstructParticles(mesh, 1, Vector3.zero, "no uv", null);
+		Assert.Equal(new Color32(0, 0, 0, 0).ToString(), m.GetColor(3).ToString());
 	}
 
 	[Fact]
@@ -354,6 +361,12 @@ public class ToolkitTests
 		Assert.True(paint.Erase(new Vector3(1, 0, 4.5f), 0.5f));
 		Assert.Equal(1, paint.positionLength);
 		Assert.Equal(new Vector3(5, 0, 0), paint.GetPosition(0));
+		paint.Paint(new Vector3(6, 0, 0), Vector3.up, wall.transform, Color.blue);
+		paint.Paint(new Vector3(7, 0, 0), Vector3.up, null, Color.blue);
+		Assert.True(paint.RemoveNonParented(2));
+		Assert.Equal(new Vector3(5, 0, 0), paint.GetPosition(2));
+		paint.RemoveNonParented();
+		Assert.Same(wall.transform, paint.GetParent(1));
 		paint.ClearPaint();
 		Assert.Equal(0, paint.positionLength);
 	}
@@ -439,6 +452,9 @@ public class ToolkitTests
 		}
 		Host.Frames(32);
 		Assert.All(Shown(p), q => Assert.InRange(q.position.y, -0.05f, 0));
+		PlaygroundCache copy = p.playgroundCache.Clone();
+		Assert.Equal(p.playgroundCache.initialVelocity, copy.initialVelocity);
+		Assert.Equal(p.playgroundCache.initialLocalVelocity, copy.initialLocalVelocity);
 	}
 
 	[Fact]

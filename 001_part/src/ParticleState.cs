@@ -112,7 +112,7 @@ public class ParticleState
 		position = mesh.vertices.Clone() as Vector3[];
 		normals = mesh.normals.Clone() as Vector3[];
 		Vector2[] uv = mesh.uv.Clone() as Vector2[];
-		color = new Color32[uv.Length];
+		color = new Color32[position.Length];
 		for(int i=0; i<position.Length; i++)
 		{
 			position[i] = position[i] + offset;
@@ -148,7 +148,7 @@ public class ParticleState
 	public virtual Vector3 GetPosition(int index)
 	{
 		index = index % positionLength;
-		return (position[index] + stateOffset) * stateScale;
+		return position[index] * stateScale;
 	}
 	
 	public virtual Vector3 GetNormal(int index)
@@ -190,7 +190,7 @@ public class ParticleState
 	public virtual Vector3 GetParentedPosition(int thisPosition)
 	{
 		thisPosition = thisPosition % positionLength;
-		return stateTransform.TransformPoint((position[thisPosition] + stateOffset) * stateScale);
+		return stateTransform.TransformPoint(position[thisPosition] * stateScale);
 	}
 
 	public virtual ParticleState Clone()

@@ -44,6 +44,8 @@ public struct PlaygroundCache
         pc.rebirth = rebirth.Clone() as bool[];
         pc.lifetimeOffset = lifetimeOffset.Clone() as float[];
         pc.velocity = velocity.Clone() as Vector3[];
+        pc.initialVelocity = initialVelocity.Clone() as Vector3[];
+        pc.initialLocalVelocity = initialLocalVelocity.Clone() as Vector3[];
         pc.targetPosition = targetPosition.Clone() as Vector3[];
         pc.previousTargetPosition = previousTargetPosition.Clone() as Vector3[];
         pc.previousParticlePosition = previousParticlePosition.Clone() as Vector3[];

@@ -1009,13 +1009,13 @@ public class PlaygroundExampleFeatures : MonoBehaviour
 
 		if (rigidbodyPosition.y > clampRect.yMax) {
 			r.position								=
-				new Vector3(rigidbodyPosition.x, clampRect.yMax, rigidbodyPosition.z);
+				rigidbodyPosition = new Vector3(rigidbodyPosition.x, clampRect.yMax, rigidbodyPosition.z);
 
 			r.velocity 								=
 				new Vector3(r.velocity.x, -r.velocity.y * 0.5f, r.velocity.z);
 		} else if (rigidbodyPosition.y < clampRect.yMin) {
 			r.position 								=
-				new Vector3(rigidbodyPosition.x, clampRect.yMin, rigidbodyPosition.z);
+				rigidbodyPosition = new Vector3(rigidbodyPosition.x, clampRect.yMin, rigidbodyPosition.z);
 
 			r.velocity 								=
 				new Vector3(r.velocity.x, -r.velocity.y * 0.5f, r.velocity.z);
@@ -1023,13 +1023,13 @@ public class PlaygroundExampleFeatures : MonoBehaviour
 		
 		if (rigidbodyPosition.x < clampRect.xMin) {
 			r.position 								=
-				new Vector3(clampRect.xMin, rigidbodyPosition.y, rigidbodyPosition.z);
+				rigidbodyPosition = new Vector3(clampRect.xMin, rigidbodyPosition.y, rigidbodyPosition.z);
 			
 			r.velocity	 							=
 				new Vector3(-r.velocity.x * 0.5f, r.velocity.y, r.velocity.z);
 		} else if (rigidbodyPosition.x > clampRect.xMax) {
 			r.position 								=
-				new Vector3(clampRect.xMax, rigidbodyPosition.y, rigidbodyPosition.z);
+				rigidbodyPosition = new Vector3(clampRect.xMax, rigidbodyPosition.y, rigidbodyPosition.z);
 			
 			r.velocity 								=
 				new Vector3(-r.velocity.x * 0.5f, r.velocity.y, r.velocity.z);

@@ -23,7 +23,7 @@ public class PlaygroundExampleThunder : MonoBehaviour
 
         while(true)
         {
-            StartCoroutine(Thunder());
+            yield return StartCoroutine(Thunder());
             yield return null;
         }
     }

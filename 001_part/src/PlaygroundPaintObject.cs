@@ -235,6 +235,7 @@ public class PaintObject
 				i--;
 			}
 		}
+		positionLength = paintPositions.Count;
 	}
 
 	/// <summary>
@@ -248,6 +249,7 @@ public class PaintObject
 		if(paintPositions[thisPosition].parent == null)
 		{
 			paintPositions.RemoveAt(thisPosition);
+			positionLength = paintPositions.Count;
 			return true;
 		}
 		return false;
