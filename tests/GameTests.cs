@@ -208,6 +208,7 @@ public class GameTests
 		Assert.False(pilot.GetBool("JumpDown"));
 		Transform center3 = Course.st_prefab_center3.transform;
 		Transform loop = center3.FindChild("Light_P1").FindChild("Light_Loop(Clone)");
+		Assert.NotNull(Course.st_prefab_center7.transform.FindChild("Light_P3").FindChild("Light_Loop(Clone)"));
 		FlyTo(432);
 		Assert.NotEqual(0f, loop.localEulerAngles.z);
 		string[] traps = { "Center3_Trap1_center", "Center3_Trap1_left", "Center3_Trap1_right" };
@@ -244,6 +245,11 @@ public class GameTests
 		Assert.False(saucers.ufo_pop.activeSelf);
 		Assert.Contains("text: Text_UFO_Score(Clone) \"Get Bonus +200\"", Screen());
 		Assert.Contains("audio: Hit_Eff plays ufo_hit", Screen());
+		Host.Frames(30);
+		Scene.Find<Hit_Eff>("Hit_Eff").ufo_score_pop(300);
+		Host.Frames(40);
+		Assert.DoesNotContain("+200", Screen());
+		Assert.Contains("\"Get Bonus +300\"", Screen());
 		Scene.NoErrors();
 	}
 

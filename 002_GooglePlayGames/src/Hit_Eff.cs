@@ -37,12 +37,14 @@ public class Hit_Eff : MonoBehaviour {
 		GameObject.Find("Player").GetComponent<PlayerMove>().ufo_clear(ufo_score_memory);
 
 		//ボーナスポイント表示
+		if(text_ufo_on) Destroy (text_ufo_prefab);
 		text_ufo_prefab = Instantiate (text_ufo_score);
 		// ScreenToViewportPoint gives 0–1 coordinates, the space GUIText positions use.
 		text_ufo_prefab.transform.position = sub_camera.ScreenToViewportPoint(Input.mousePosition);
 		text_ufo_prefab.layer = 1;
 		text_ufo_prefab.GetComponent<GUIText>().text = "Get Bonus +" + ufo_score_memory.ToString(); //表示させてるが、これでテキストを繋げるのは無理がある
 		text_ufo_on = true;
+		text_ufo_cnt = 0;
 
 		//エフェクト
 		Vector3 point = Input.mousePosition;

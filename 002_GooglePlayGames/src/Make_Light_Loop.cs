@@ -48,6 +48,10 @@ public class Make_Light_Loop : MonoBehaviour {
 		center7_2.transform.parent = center7_light_p2.transform;
 		center7_2.transform.localPosition = new Vector3 (0f, 0f, 0f);
 
+		GameObject center7_3 =  GameObject.Instantiate (basic_light_loop) as GameObject;
+		center7_3.transform.parent = center7_light_p3.transform;
+		center7_3.transform.localPosition = new Vector3 (0f, 0f, 0f);
+
 		//under3
 		GameObject under3_1 =  GameObject.Instantiate (basic_light_loop) as GameObject;
 		under3_1.transform.parent = under3_light_p1.transform;

@@ -1,4 +1,5 @@
-// Stand-in for the Google Mobile Ads service (banner ads): a banner prints the ad it would show.
+// Stand-in for the Google Mobile Ads service (banner ads): a banner prints the ad it would show
+// and that it is taken down.
 // AdPosition is the game's own enum (its GoogleMobileAds/Api files), which this library cannot
 // reference, so BannerView takes it as an Enum. The namespace GoogleMobileAds exists through
 // GoogleMobileAds.Api.
@@ -46,6 +47,11 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request)
 		{
 			UnityEngine.Host.Print("admob: banner " + size.width + "x" + size.height + " at " + position + " for " + adUnitId);
+		}
+
+		public void Destroy()
+		{
+			UnityEngine.Host.Print("admob: banner destroyed");
 		}
 	}
 }
