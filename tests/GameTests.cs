@@ -45,7 +45,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G4_SchemeChosenOnItsScreenIsKeptIntoTheCourse()
+	public void SchemeChosenOnItsScreenIsKeptIntoTheCourse()
 	{
 		Scene.Load("controller_type");
 		Scene.Run("frames 1", "screen");
@@ -59,7 +59,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G5_CoursePlacesRolledPiecesSetsTheirTrapsAndHidesThemBehind()
+	public void CoursePlacesRolledPiecesSetsTheirTrapsAndHidesThemBehind()
 	{
 		Main1();
 		NextRoll(0);
@@ -90,7 +90,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G5_OnACurvedPieceTheRideFacesAlongThePathAndMeetsWhatStandsAcrossIt()
+	public void OnACurvedPieceTheRideFacesAlongThePathAndMeetsWhatStandsAcrossIt()
 	{
 		Main1();
 		NextRoll(16);
@@ -111,7 +111,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G6_SwipeTurnsWithPitchAndADoubleTapSpinsThenLocks()
+	public void SwipeTurnsWithPitchAndADoubleTapSpinsThenLocks()
 	{
 		Main1();
 		Scene.Run("swipe 60 0");
@@ -133,7 +133,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G7_StarsAndPointsScoreWallsHurtSpinBreaksStoneAndAHitWithoutStarsEndsTheRun()
+	public void StarsAndPointsScoreWallsHurtSpinBreaksStoneAndAHitWithoutStarsEndsTheRun()
 	{
 		Main1();
 		NextRoll(0);
@@ -179,7 +179,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G7_TurnedWallsHitOnlyWhenMetAndBeforeTheirPassingPoints()
+	public void TurnedWallsHitOnlyWhenMetAndBeforeTheirPassingPoints()
 	{
 		Main1();
 		Scene.Run("frames 999");
@@ -197,7 +197,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G8_CentreTrapsRiseOnTheirPathMessagesAndResetBehindWhileTheDecorationsRun()
+	public void CentreTrapsRiseOnTheirPathMessagesAndResetBehindWhileTheDecorationsRun()
 	{
 		Main1();
 		NextRoll(2);
@@ -225,7 +225,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G9_ARestPieceLaunchesASaucerThatAClickOnItScores()
+	public void ARestPieceLaunchesASaucerThatAClickOnItScores()
 	{
 		Main1();
 		FlyTo(310);
@@ -254,7 +254,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G10_PauseStopsTimeAndMutesThenBackRetryAndGoTitle()
+	public void PauseStopsTimeAndMutesThenBackRetryAndGoTitle()
 	{
 		Main1();
 		Scene.Run("frames 10", "click 820 650");
@@ -279,7 +279,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G11_BigStarOnTheBonusPieceSpeedsUpAndRunsItsTimeline()
+	public void BigStarOnTheBonusPieceSpeedsUpAndRunsItsTimeline()
 	{
 		Main1();
 		Player.score_point = 10000;
@@ -308,7 +308,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G12_ResultSavesTheBestItsButtonsLeadOnAndTheTitlePostsIt()
+	public void ResultSavesTheBestItsButtonsLeadOnAndTheTitlePostsIt()
 	{
 		Main1(1, "Best_Score_Swipe=500\n");
 		Player.score_point = 1234;
@@ -336,7 +336,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G13_HudShowsScoreCoinsCombosAndPops()
+	public void HudShowsScoreCoinsCombosAndPops()
 	{
 		Main1();
 		FlyTo(20);
@@ -366,7 +366,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void G14_SkyChangesOnceTheFlownPieceAllowsIt()
+	public void SkyChangesOnceTheFlownPieceAllowsIt()
 	{
 		Main1();
 		NextRoll(0);
