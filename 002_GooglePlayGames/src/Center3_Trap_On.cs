@@ -36,23 +36,23 @@ public class Center3_Trap_On : MonoBehaviour {
 
 	void center3_trap1_on() {
 		center3_speed_select ();
-		int a = Random.Range(0,3);
-		if(a==0) {
+		int trap_select = Random.Range(0,3);
+		if(trap_select==0) {
 			iTween.MoveTo(center3_trap1_center, iTween.Hash("y", -93, "islocal", true, "time", center3_trap_speed));
-		}else if(a==1) {
+		}else if(trap_select==1) {
 			iTween.MoveTo(center3_trap1_left, iTween.Hash("y", -55, "islocal", true, "time", center3_trap_speed));
-		}else if(a==2) {
+		}else if(trap_select==2) {
 			iTween.MoveTo(center3_trap1_right, iTween.Hash("y", -55, "islocal", true, "time", center3_trap_speed));
 		}
 	}
 	void center3_trap2_on() {
 		center3_speed_select ();
-		int a = Random.Range(0,3);
-		if(a==0) {
+		int trap_select = Random.Range(0,3);
+		if(trap_select==0) {
 			iTween.MoveTo(center3_trap2_center, iTween.Hash("y", -93, "islocal", true, "time", center3_trap_speed));
-		}else if(a==1) {
+		}else if(trap_select==1) {
 			iTween.MoveTo(center3_trap2_left, iTween.Hash("y", -55, "islocal", true, "time", center3_trap_speed));
-		}else if(a==2) {
+		}else if(trap_select==2) {
 			iTween.MoveTo(center3_trap2_right, iTween.Hash("y", -55, "islocal", true, "time", center3_trap_speed));
 		}
 	}

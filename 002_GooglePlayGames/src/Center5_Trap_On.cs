@@ -31,23 +31,23 @@ public class Center5_Trap_On : MonoBehaviour {
 
 	void center5_trap1_on() {
 		center5_speed_select ();
-		int a = Random.Range(0,3);
-		if(a==0) {
+		int trap_select = Random.Range(0,3);
+		if(trap_select==0) {
 			iTween.MoveTo(center5_trap1, iTween.Hash("x", -2.5, "islocal", true, "time", center5_trap_speed));
-		}else if(a==1) {
+		}else if(trap_select==1) {
 			iTween.MoveTo(center5_trap1, iTween.Hash("x", -17.5, "islocal", true, "time", center5_trap_speed));
-		}else if(a==2) {
+		}else if(trap_select==2) {
 			iTween.MoveTo(center5_trap1, iTween.Hash("y", -15.5, "islocal", true, "time", center5_trap_speed));
 		}
 	}
 	void center5_trap2_on() {
 		center5_speed_select ();
-		int a = Random.Range(0,3);
-		if(a==0) {
+		int trap_select = Random.Range(0,3);
+		if(trap_select==0) {
 			iTween.MoveTo(center5_trap2, iTween.Hash("x", -2.5f, "islocal", true, "time", center5_trap_speed));
-		}else if(a==1) {
+		}else if(trap_select==1) {
 			iTween.MoveTo(center5_trap2, iTween.Hash("x", -17.5f, "islocal", true, "time", center5_trap_speed));
-		}else if(a==2) {
+		}else if(trap_select==2) {
 			iTween.MoveTo(center5_trap2, iTween.Hash("y", -15.5f, "islocal", true, "time", center5_trap_speed));
 		}
 	}

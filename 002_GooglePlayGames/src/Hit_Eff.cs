@@ -50,10 +50,10 @@ public class Hit_Eff : MonoBehaviour {
 		Vector3 point = Input.mousePosition;
 		point.z = 10; //カメラからの距離 
 		Vector3 pos = sub_camera.ScreenToWorldPoint (point);
-		GameObject ball = Instantiate (ufo_hit_eff);
-		ball.transform.position = pos;
-		ball.layer = 1;
-		Destroy (ball, 3);
+		GameObject hit_eff = Instantiate (ufo_hit_eff);
+		hit_eff.transform.position = pos;
+		hit_eff.layer = 1;
+		Destroy (hit_eff, 3);
 
 		//sound
 		if( !GetComponent<AudioSource> ().isPlaying ){

@@ -156,8 +156,8 @@ public class PlayerMove : MonoBehaviour {
 				foreach(Touch touch in Input.touches){
 
 					bool my_touch_on = touch.phase == TouchPhase.Began;
-					bool longtap_on = touch.tapCount > 1;
-					if (my_touch_on && longtap_on && !rolling_lock) {
+					bool doubletap_on = touch.tapCount > 1;
+					if (my_touch_on && doubletap_on && !rolling_lock) {
 
 						rolling_on = true;
 						//2015/1/14 回転SE
@@ -224,8 +224,8 @@ public class PlayerMove : MonoBehaviour {
 				foreach(Touch touch in Input.touches){
 
 					bool my_touch_on = touch.phase == TouchPhase.Began;
-					bool longtap_on = touch.tapCount > 1;
-					if (my_touch_on && longtap_on && !rolling_lock) {
+					bool doubletap_on = touch.tapCount > 1;
+					if (my_touch_on && doubletap_on && !rolling_lock) {
 
 						rolling_on = true;
 						//2015/1/14 回転SE

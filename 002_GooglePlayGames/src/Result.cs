@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
 
@@ -297,8 +296,7 @@ public class Result : MonoBehaviour {
 	void OnGUI(){
 		GUI.depth = 100;
 		//リザルト背景の透明度
-		float alpha = Mathf.Clamp01(Time.deltaTime/3);
-		arpha = arpha + alpha;
+		arpha = arpha + Mathf.Clamp01(Time.deltaTime/3);
 		GUI.color = new Color(1.0f,1.0f,1.0f,arpha);
 		//リザルト背景表示
 		GUI.DrawTexture(new Rect (0, 0, Screen.width, Screen.height), resultBG);
@@ -325,7 +323,7 @@ public class Result : MonoBehaviour {
 		//次回プレイにボタン押す前に消しておく
 		if(GUI.Button(new Rect(Screen.width/2 - 280, Screen.height/2 + 20, 260, 110),"Try Again")){
 			GameObject.Find ("NendAdIconEnd1").SendMessage ("Hide");
-			var GyakuGiriRand = UnityEngine.Random.Range(0, 9);
+			var GyakuGiriRand = Random.Range(0, 9);
 			if (GyakuGiriRand <= 2){
 				ShowOptions OPtion1 = new ShowOptions();
 				OPtion1.pause = true;
@@ -340,7 +338,7 @@ public class Result : MonoBehaviour {
 		//ボタン押す前に消しておく
 		if(GUI.Button(new Rect(Screen.width/2 + 20, Screen.height/2 + 20, 260, 110),"Go Title")){
 			GameObject.Find ("NendAdIconEnd1").SendMessage ("Hide");
-			var GyakuGiriRand2 = UnityEngine.Random.Range(0, 9);
+			var GyakuGiriRand2 = Random.Range(0, 9);
 			if (GyakuGiriRand2<=2){
 				ShowOptions OPtion2 = new ShowOptions();
 				OPtion2.pause = true;
