@@ -25,8 +25,8 @@ public class ManipulatorObject
 			else return bounds.Contains(position - mPosition);
 		}
 		
-		if(inverseBounds) return (Vector3.Distance(position, mPosition) >= size) ? true : false;
-		else return (Vector3.Distance(position, mPosition) <= size) ? true : false;
+		if(inverseBounds) return Vector3.Distance(position, mPosition) >= size;
+		else return Vector3.Distance(position, mPosition) <= size;
 	}
 	
 	public virtual ManipulatorObject Clone()

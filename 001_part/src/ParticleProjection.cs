@@ -63,8 +63,8 @@ public class ParticleProjection
 			if(x == 0 && i != 0) y++;
 		}
 		
-		sourceColors = colorList.ToArray() as Color32[];
-		sourcePositions = positionList.ToArray() as Vector3[];
+		sourceColors = colorList.ToArray();
+		sourcePositions = positionList.ToArray();
 		colorList = null;
 		positionList = null;
 		

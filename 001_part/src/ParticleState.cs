@@ -64,8 +64,8 @@ public class ParticleState
 			if(x == 0 && i != 0) y++;
 		}
 		
-		color = colorList.ToArray() as Color32[];
-		position = positionList.ToArray() as Vector3[];
+		color = colorList.ToArray();
+		position = positionList.ToArray();
 		colorList = null;
 		positionList = null;
 		
@@ -111,7 +111,6 @@ public class ParticleState
 	{
 		position = mesh.vertices.Clone() as Vector3[];
 		normals = mesh.normals.Clone() as Vector3[];
-		Vector2[] uv = mesh.uv.Clone() as Vector2[];
 		color = new Color32[position.Length];
 		for(int i=0; i<position.Length; i++)
 		{
@@ -187,18 +186,15 @@ public class ParticleState
 		normals[index] = v;
 	}
 	
-	public virtual Vector3 GetParentedPosition(int thisPosition)
+	public virtual Vector3 GetParentedPosition(int index)
 	{
-		thisPosition = thisPosition % positionLength;
-		return stateTransform.TransformPoint(position[thisPosition] * stateScale);
+		index = index % positionLength;
+		return stateTransform.TransformPoint(position[index] * stateScale);
 	}
 
 	public virtual ParticleState Clone()
 	{
 		ParticleState p = new ParticleState();
-		p.color = new Color32[color.Length];
-		p.position = new Vector3[position.Length];
-		p.normals = new Vector3[normals.Length];
 		p.color = color.Clone() as Color32[];
 		p.position = position.Clone() as Vector3[];
 		p.normals = normals.Clone() as Vector3[];

@@ -62,7 +62,7 @@ public class PlaygroundExampleFeatures : MonoBehaviour
 	private int 							selectedTransition;
 	
 	private float							horizontalColorPos;
-	private float 							selectedLifetimeSize;
+	private int 							selectedLifetimeSize;
 	private int 							selectedLifetimeColor;
 	private int 							selectedLifetimeVelocity;
 	private int 							selectedMaterial;
@@ -478,10 +478,10 @@ public class PlaygroundExampleFeatures : MonoBehaviour
 								GUILayout.EndHorizontal();
 
 								GUILayout.Label("Lifetime Size");
-								selectedLifetimeSize				= GUILayout.SelectionGrid((int)selectedLifetimeSize, lifetimeSizeImages, 3);
+								selectedLifetimeSize				= GUILayout.SelectionGrid(selectedLifetimeSize, lifetimeSizeImages, 3);
 									
 								if(GUI.changed){
-									SetLifetimeSize(lifetimeSizes[(int)selectedLifetimeSize].animationCurve);
+									SetLifetimeSize(lifetimeSizes[selectedLifetimeSize].animationCurve);
 								}
 
 								GUILayout.Space(10);
@@ -712,19 +712,19 @@ public class PlaygroundExampleFeatures : MonoBehaviour
 	
 	public virtual void Update()
 	{	
-		Vector3 thisPosition = thisTransform.rotation.eulerAngles;
-		thisPosition += new Vector3 (Input.GetAxis ("Vertical") * 100 * Time.deltaTime, -Input.GetAxis ("Horizontal") * 100 * Time.deltaTime % 360, 0.0f);
-		thisPosition.x = Mathf.Clamp (thisPosition.x, 0, 25);
-		thisTransform.rotation = Quaternion.Euler (thisPosition);
+		Vector3 rotation = thisTransform.rotation.eulerAngles;
+		rotation += new Vector3 (Input.GetAxis ("Vertical") * 100 * Time.deltaTime, -Input.GetAxis ("Horizontal") * 100 * Time.deltaTime % 360, 0.0f);
+		rotation.x = Mathf.Clamp (rotation.x, 0, 25);
+		thisTransform.rotation = Quaternion.Euler (rotation);
 		
-		float distance = cam.fieldOfView;
+		float zoom = cam.fieldOfView;
 		if (Input.GetKey (KeyCode.Q)) {
-			distance += 100 * Time.deltaTime;
+			zoom += 100 * Time.deltaTime;
 		}
 		if (Input.GetKey (KeyCode.E)) {
-			distance -= 100 * Time.deltaTime;
+			zoom -= 100 * Time.deltaTime;
 		}
-		cam.fieldOfView = Mathf.Clamp (distance, 26, 80);
+		cam.fieldOfView = Mathf.Clamp (zoom, 26, 80);
 		
 		Quaternion wantedRotation = Quaternion.LookRotation (camTarget.position - camTransform.position);
 		camTransform.rotation = Quaternion.Slerp (camTransform.rotation, wantedRotation, Time.deltaTime);
@@ -938,8 +938,6 @@ public class PlaygroundExampleFeatures : MonoBehaviour
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		if (Physics.Raycast (ray, out hit, 100, interactionLayer)) {
 			if( hit.rigidbody ) {
-				// Get the transform of the clicked object to be used when unclicking
-				Transform trans			= hit.transform;
 				Rigidbody rb			= hit.rigidbody;
 
 				Vector3 dragPos;

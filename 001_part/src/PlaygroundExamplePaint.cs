@@ -74,7 +74,6 @@ public class PlaygroundExamplePaint : MonoBehaviour
         var ray = cam.ScreenPointToRay(Input.mousePosition);
         if(Physics.Raycast(ray, out hit, 100) && hit.rigidbody)
         {
-            var trans = hit.transform;
             var rb = hit.rigidbody;
             var dragPos = Vector3.zero;
             var previousPos = Vector2.zero;

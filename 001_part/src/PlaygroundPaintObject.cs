@@ -209,17 +209,17 @@ public class PaintObject
 	/// <summary>
 	/// Updates a specific particle in relation to its parent object.
 	/// </summary>
-	/// <param name="thisPosition">This position.</param>
-	public virtual void Update(int thisPosition)
+	/// <param name="index">Index.</param>
+	public virtual void Update(int index)
 	{
-		thisPosition %= positionLength;
-		if(!paintPositions[thisPosition].parent)
+		index %= positionLength;
+		if(!paintPositions[index].parent)
 		{
-			RemoveNonParented(thisPosition);
+			RemoveNonParented(index);
 			return;
 		}
-		paintPositions[thisPosition].position = paintPositions[thisPosition].parent.TransformPoint(paintPositions[thisPosition].initialPosition);
-		paintPositions[thisPosition].normal = paintPositions[thisPosition].parent.TransformDirection(paintPositions[thisPosition].initialNormal);
+		paintPositions[index].position = paintPositions[index].parent.TransformPoint(paintPositions[index].initialPosition);
+		paintPositions[index].normal = paintPositions[index].parent.TransformDirection(paintPositions[index].initialNormal);
 	}
 
 	/// <summary>
@@ -242,13 +242,13 @@ public class PaintObject
 	/// Removes a specific piece of paint if it does not have a parent.
 	/// </summary>
 	/// <returns><c>true</c> if the paint was removed. This doesn't necessarily mean a parent is found.</returns>
-	/// <param name="thisPosition">This position.</param>
-	public virtual bool RemoveNonParented(int thisPosition)
+	/// <param name="index">Index.</param>
+	public virtual bool RemoveNonParented(int index)
 	{
-		thisPosition %= positionLength;
-		if(paintPositions[thisPosition].parent == null)
+		index %= positionLength;
+		if(paintPositions[index].parent == null)
 		{
-			paintPositions.RemoveAt(thisPosition);
+			paintPositions.RemoveAt(index);
 			positionLength = paintPositions.Count;
 			return true;
 		}
@@ -275,7 +275,7 @@ public class PaintObject
 		thisClone.lastPaintPosition = lastPaintPosition;
 		thisClone.spacing = spacing;
 		thisClone.layerMask = layerMask;
-		if(brush != null) thisClone.brush = brush.Clone() as PlaygroundBrush;
+		if(brush != null) thisClone.brush = brush.Clone();
 		else thisClone.brush = new PlaygroundBrush();
 		thisClone.exceedMaxStopsPaint = exceedMaxStopsPaint;
 		thisClone.initialized = initialized;
